@@ -1,0 +1,9 @@
+using M_Model;
+using System.Windows.Forms;
+namespace GlobalParams
+{
+    public partial class GlobalStatic
+    {
+    }
+
+}
