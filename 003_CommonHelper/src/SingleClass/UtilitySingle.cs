@@ -111,7 +111,7 @@ namespace CommonHelper.SingleClass
             List<string> strReturn = new List<string>();
             for (int i = 0; i < dirs.Length; i++)
             {
-                strVersion = dirs[i].Substring(dirs[i].LastIndexOf('\\') + 1);
+                strVersion = Path.GetFileName(dirs[i]);
                 // Only folder names made of digits alone count as patches, such as "105"; "v105"
                 // or "1.0" are left out.
                 if (Regex.IsMatch(strVersion, @"^\d+$"))
