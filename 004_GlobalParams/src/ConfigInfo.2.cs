@@ -24,7 +24,7 @@ namespace GlobalParams
             {                
                 List<string> nodeVal = new List<string>();
 
-                XmlDocument _xmlDoc = GetAllSetUpIniObject();
+                XmlDocument _xmlDoc = GetAllSetUpIni;
                 XmlNode PayWays = _xmlDoc.SelectSingleNode(LookupText(382));
                 if (PayWays != null)
                 {
@@ -45,7 +45,7 @@ namespace GlobalParams
 
                     // Reload after seeding, because the document read earlier does not hold the
                     // nodes just written. If seeding fails, the result is an empty array.
-                    _xmlDoc = GetAllSetUpIniObject();
+                    _xmlDoc = GetAllSetUpIni;
                     PayWays = _xmlDoc.SelectSingleNode(LookupText(382));
                     if (PayWays != null)
                     {

@@ -1,7 +1,6 @@
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using CSkin;
 using M_Model;
 
 namespace GlobalParams
@@ -67,7 +66,7 @@ namespace GlobalParams
             // Stored points are mapped onto the current screen. If mapping moves them (for
             // example, after a monitor was removed), the corrected value is written back so the
             // next start reads a visible position.
-            defaultPoint = ToPoint(GetSetUpIniValue(LookupText(88)));
+            defaultPoint = ParsePoint(GetSetUpIniValue(LookupText(88)));
             Point screenDefaultPoint = ToScreenPoint(defaultPoint);
             if (screenDefaultPoint.X != defaultPoint.X || screenDefaultPoint.Y != defaultPoint.Y)
             {
@@ -78,7 +77,7 @@ namespace GlobalParams
             }
             // This is the same screen correction as for the default point, applied to the origin
             // point.
-            originPoint = ToPoint(GetSetUpIniValue(LookupText(58)));
+            originPoint = ParsePoint(GetSetUpIniValue(LookupText(58)));
             Point screenOriginPoint = ToScreenPoint(originPoint);
             if (screenOriginPoint.X != originPoint.X || screenOriginPoint.Y != originPoint.Y)
             {
@@ -455,17 +454,17 @@ namespace GlobalParams
             GlobalStatic._IgnoreVersion = "";
 
             //金额控件的窗体不可全屏
-            GlobalStatic._FormControlRectangleNew = ToRectangle(GetSetUpIniValue(LookupText(3730)));
+            GlobalStatic._FormControlRectangleNew = ParseRectangle(GetSetUpIniValue(LookupText(3730)));
             //金额识别窗体控件父级类名
             GlobalStatic._FormControlClassNameNew = (string)GetSetUpIniValue(LookupText(3780));
             //父级矩形
-            GlobalStatic._FormControlPatrentRectangleNew = ToRectangle(GetSetUpIniValue(LookupText(3830)));
+            GlobalStatic._FormControlPatrentRectangleNew = ParseRectangle(GetSetUpIniValue(LookupText(3830)));
             //金额识别窗体控件查询父级类名
             GlobalStatic._FormControlParentClassNameNew = (string)GetSetUpIniValue(LookupText(3894));
             //金额识别窗体控件父级文本
             GlobalStatic._FormControlParentTextNew = (string)GetSetUpIniValue(LookupText(3956));
             //金额识别窗体不可全屏
-            GlobalStatic._FormControlPosionNew = ToPoint(GetSetUpIniValue(LookupText(4008)));
+            GlobalStatic._FormControlPosionNew = ParsePoint(GetSetUpIniValue(LookupText(4008)));
 
             // The receipt templates are loaded after the printer settings above.
             GetRefundMoneyTemplate();
@@ -546,7 +545,7 @@ namespace GlobalParams
             {
                 WriteSetUpIni(LookupText(4452), M_Model.DisturbImage.None.ToString());
             }
-            GlobalStatic._ImageOCRDisturb = ToDisturbImage(imageOCRDisturb);
+            GlobalStatic._ImageOCRDisturb = FindDisturbImage(imageOCRDisturb);
 
             //支付颜色
             string colorMoneyOCR = (string)GetSetUpIni2Value(LookupText(4486));
@@ -780,7 +779,7 @@ namespace GlobalParams
             GlobalStatic._enableReciveScanCode = AreStringsEqual(enableReciveScanCode, LookupText(990));
 
             // The scan-code key map is loaded last, after every scanner flag above has been set.
-            GlobalStatic._ReciveScanCodeKeyMap = (M_ScanCodeKey_Map)GetScanCodeKeyMap();
+            GlobalStatic._ReciveScanCodeKeyMap = (M_ScanCodeKey_Map)GetM_ScanCodeKey_Map();
         }
     }
 }

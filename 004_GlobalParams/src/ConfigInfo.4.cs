@@ -280,10 +280,10 @@ namespace GlobalParams
             {
                 string values = _values[i];
                 Keys key = (Keys)values.ToIntGlobal();
-                if (IsKeyModifier(key))
+                if (key.IsKeyModifiers())
                 {
                     SetRealKeyModifier(mkey, key);
-                    SetKeyModifier(mkey, GetKeyModifier(key));
+                    SetKeyModifier(mkey, key.GetKeyModifier());
                     continue;
                 }
                 SetHotKeyKey(mkey, key);

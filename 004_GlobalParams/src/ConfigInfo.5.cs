@@ -109,7 +109,7 @@ namespace GlobalParams
             GlobalStatic.ClearTableWeChat = new List<M_Model.M_ClearTable>();
             GlobalStatic.ClearTableYunshanfu = new List<M_Model.M_ClearTable>();
             SetVirtualPortNameIn("");
-            RebLtmbZ6uNfovS318y(9600);
+            SetVirtualPortBaurateIn(9600);
             SetVirtualPortNameOut("");
             SetVirtualPortBaurateOut(9600);
             SetReceiveMoneyVisible(false);
@@ -271,7 +271,7 @@ namespace GlobalParams
             return GlobalStatic.AppDataWelbeno;
         }
 
-        internal static object LookupText(int id)
+        internal static string LookupText(int id)
         {
             return ResourceLoading.StringResources.ISfaqZhwYb(id);
         }

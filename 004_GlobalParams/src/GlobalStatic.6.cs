@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Communications;
 using System.Windows.Forms;
 using System.Net.Security;
 using System.Drawing;
@@ -8,7 +7,6 @@ using M_Model;
 using System.Xml.Serialization;
 using LogFileHelper;
 using M_Common;
-using CCWin.BLL;
 
 namespace GlobalParams
 {
@@ -30,7 +28,7 @@ namespace GlobalParams
                     // The file name comes from the "PrintSet" key, resolved against the
                     // executable's folder. Changing that key after the first get has no effect
                     // until the cache is reset.
-                    payTicketSetCache = (M_TicketSet)M_TicketSet.DeSerializeXML(fileName);
+                    payTicketSetCache = (M_TicketSet)ParseTicketSet(fileName);
                 }
                 return GlobalStatic.payTicketSetCache;
             }
@@ -40,7 +38,7 @@ namespace GlobalParams
                 string fileName = Path.Combine(Application.StartupPath, Common.Local["PrintSet"]);
                 // The file is written before the cache is replaced, so if serialization throws,
                 // the cache keeps the old layout and memory never holds a value the file lacks.
-                M_TicketSet.SerializeXML(value, fileName);
+                WriteTicketSetXml(fileName, value);
                 payTicketSetCache = value;
             }
         }
@@ -55,7 +53,7 @@ namespace GlobalParams
                 if (refundMoneySetCache == null)
                 {
                     string fileName = Path.Combine(Application.StartupPath, Global.Model.Local["RefunPrintSet"]);
-                    refundMoneySetCache = (M_TicketSet)M_TicketSet.DeSerializeXML(fileName);
+                    refundMoneySetCache = (M_TicketSet)ParseTicketSet(fileName);
                 }
                 return GlobalStatic.refundMoneySetCache;
             }
@@ -64,7 +62,7 @@ namespace GlobalParams
             {
                 string fileName = Path.Combine(Application.StartupPath, Global.Model.Local["RefunPrintSet"]);
                 // The file is written first, so a failed write leaves the refund cache unchanged.
-                M_TicketSet.SerializeXML(value, fileName);
+                WriteTicketSetXml(fileName, value);
                 refundMoneySetCache = value;
             }
         }
@@ -82,7 +80,7 @@ namespace GlobalParams
                 if (jiaojiebanTicketSetCache == null)
                 {
                     string fileName = Path.Combine(Application.StartupPath, Global.Model.Local["TicketJiaojiebanSet"]);
-                    jiaojiebanTicketSetCache = (M_TicketSet)M_TicketSet.DeSerializeXML(fileName);
+                    jiaojiebanTicketSetCache = (M_TicketSet)ParseTicketSet(fileName);
                 }
                 return GlobalStatic.jiaojiebanTicketSetCache;
             }
@@ -92,7 +90,7 @@ namespace GlobalParams
                 string fileName = Path.Combine(Application.StartupPath, Global.Model.Local["TicketJiaojiebanSet"]);
                 // The file is written before the cache is updated, so a throwing write keeps the
                 // old handover layout in memory.
-                M_TicketSet.SerializeXML(value, fileName);
+                WriteTicketSetXml(fileName, value);
                 jiaojiebanTicketSetCache = value;
             }
         }

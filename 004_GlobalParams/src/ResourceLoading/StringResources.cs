@@ -1,0 +1,16 @@
+// Stands in for the program's hidden string table: returns "s" and the id, and decodes nothing.
+namespace ResourceLoading
+{
+    internal static class StringResources
+    {
+        internal static string ISfaqZhwYb(int id)
+        {
+            return "s" + id;
+        }
+
+        internal static string GetString(int id)
+        {
+            return "s" + id;
+        }
+    }
+}
