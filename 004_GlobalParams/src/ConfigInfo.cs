@@ -397,9 +397,9 @@ namespace GlobalParams
         public static XmlNode GetSetUpPayWay(string nodeName)
         {
             XmlDocument doc = GetAllSetUpIni;
-            // The lookup always goes under the "葫芦到账" element, so entries stored with a different
-            // fileName in SetSetUpPayWay are not found here.
-            XmlNode node = doc.SelectSingleNode("//Columns/" + "葫芦到账" + "/" + nodeName);
+            // The lookup takes only entries whose FileName is "葫芦到账", so entries stored with a
+            // different fileName in SetSetUpPayWay are not found here.
+            XmlNode node = doc.SelectSingleNode("//Columns/" + nodeName + "[@FileName='" + "葫芦到账" + "']");
             if (node == null)
             {
                 return null;

@@ -288,19 +288,18 @@ namespace GlobalParams
                     // referenced by the file.
                     xd.XmlResolver = null;
                     xd.Load((string)d);
-                    // This selects only a child of the document node, not elements nested under
-                    // another root.
-                    XmlNode _xn = xd.SelectSingleNode("Setting");
+                    // The elements sit under the "Root" element that WriteTicketSetXml writes.
+                    XmlNode _xn = xd.SelectSingleNode("Root/Setting");
                     if (_xn != null)
                     {
                         SetOverContent(m_ts, _xn.InnerText);
                     }
-                    XmlNode _xn2 = xd.SelectSingleNode("Time");
+                    XmlNode _xn2 = xd.SelectSingleNode("Root/Time");
                     if (_xn2 != null)
                     {
                         SetPrinterShopName(m_ts, _xn2.InnerText);
                     }
-                    XmlNode _xn3 = xd.SelectSingleNode("BackUpCtrl");
+                    XmlNode _xn3 = xd.SelectSingleNode("Root/BackUpCtrl");
                     if (_xn3 != null)
                     {
                         // Each child is cast to XmlElement. A comment or text node here throws,
@@ -347,10 +346,10 @@ namespace GlobalParams
                 // Every element is placed under a single "Root" element.
                 XmlElement xele = xd.CreateElement("Root");
                 XmlElement xele2 = xd.CreateElement("Setting");
-                xele2.InnerText = (string)GetPrinterShopName(o);
+                xele2.InnerText = (string)GetOverContent(o);
                 xele.AppendChild(xele2);
                 XmlElement xele3 = xd.CreateElement("Time");
-                xele3.InnerText = (string)GetOverContent(o);
+                xele3.InnerText = (string)GetPrinterShopName(o);
                 xele.AppendChild(xele3);
                 XmlElement xele4 = xd.CreateElement("BackUpCtrl");
                 foreach (M_Model.M_PayTicketSetItem mpti in ((M_Model.M_TicketSet)o).PayTicketSetArray)
