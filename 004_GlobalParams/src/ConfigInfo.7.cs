@@ -27,9 +27,9 @@ namespace GlobalParams
 
         internal static void SetSetUpIniInt(string nodeName, int nodeValue) { SetSetUpIni(nodeName, nodeValue); }
 
-        public static void SetSysSetValue(string nodeName, string nodeValue) { SetSetUpIni(nodeName, nodeValue); }
+        internal static void SetSysSetValue(string nodeName, string nodeValue) { SetSetUpIni(nodeName, nodeValue); }
 
-        public static void SetSysSetValue(string nodeName, int nodeValue) { SetSetUpIni(nodeName, nodeValue); }
+        internal static void SetSysSetValue(string nodeName, int nodeValue) { SetSetUpIni(nodeName, nodeValue); }
 
         /// <summary>
         /// 程序启动目录
