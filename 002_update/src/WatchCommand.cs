@@ -55,7 +55,7 @@ namespace update
             filename = Path.GetFileNameWithoutExtension(GlobalParam.WatchFileNamePath);
             foreach (var item in p)
             {
-                if (item.ProcessName.ToUpper() == filename.ToUpper())
+                if (ProcessHelper.IsProgram(item, filename))
                 {
                     item.Kill();
                     break;

@@ -1,0 +1,11 @@
+// Stands in for the program's hidden string table: returns "s" and the id, and decodes nothing.
+namespace StringResources
+{
+    internal static class StringTable
+    {
+        internal static string agqCvL5cLG(int id)
+        {
+            return "s" + id;
+        }
+    }
+}
