@@ -156,6 +156,7 @@ namespace CommonHelper
         /// <param name="handle">The handle.</param>
         public static void DrawRegion(Rectangle rct, IntPtr handle)
         {
+            DrawRegion(CreateRectangleRegion(rct, 3), handle);
         }
 
         /// <summary>

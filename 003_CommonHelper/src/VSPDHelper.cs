@@ -702,10 +702,10 @@ namespace CommonHelper
             int arrsize = 0; IntPtr p = IntPtr.Zero;
             arrsize = Marshal.SizeOf(typeof(Wiring));
             p = Marshal.AllocHGlobal(arrsize);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "DTR").ToInt32(), wr.DTR);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "RTS").ToInt32(), wr.RTS);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "OUT1").ToInt32(), wr.OUT1);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "OUT2").ToInt32(), wr.OUT2);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "DTR").ToInt32(), (byte)wr.DTR);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "RTS").ToInt32(), (byte)wr.RTS);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "OUT1").ToInt32(), (byte)wr.OUT1);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "OUT2").ToInt32(), (byte)wr.OUT2);
             StringBuilder t = new StringBuilder(Port);
             return NativeSetWiring(t, p, arrsize);
         }

@@ -1,4 +1,3 @@
-using CommonHelper.WinApi;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
