@@ -349,9 +349,9 @@ namespace CommonHelper
                         tempElem.InnerText = element.InnerText;
                         destNode.AppendChild(tempElem);
                     }
-                    // An element with no children, or whose first child is named "Tag", is copied
+                    // An element with no children, or whose first child is text, is copied
                     // as one leaf: text plus attributes.
-                    if (element.HasChildNodes == false || element.ChildNodes[0].Name == "Tag")
+                    if (element.HasChildNodes == false || element.ChildNodes[0].Name == "#text")
                     {
                         destElem.InnerText = element.InnerText;
                         foreach (XmlAttribute element2 in element.Attributes)
@@ -376,7 +376,7 @@ namespace CommonHelper
                                 tempElem.InnerText = element3.InnerText;
                                 destElem.AppendChild(tempElem);
                             }
-                            if (element3.HasChildNodes == false || element3.ChildNodes[0].Name == "Tag")
+                            if (element3.HasChildNodes == false || element3.ChildNodes[0].Name == "#text")
                             {
                                 attrElem.InnerText = element3.InnerText;
                                 foreach (XmlAttribute element4 in element3.Attributes)
