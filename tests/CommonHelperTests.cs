@@ -27,7 +27,7 @@ namespace Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             var listener = new HttpListener();
-            listener.Prefixes.Add("http://*:" + port + "/");
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             baseUrl = "http://127.0.0.1:" + port;
             new Thread(() =>
@@ -38,7 +38,7 @@ namespace Tests
                     try { ctx = listener.GetContext(); } catch { return; }
                     string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                     string path = ctx.Request.Url.AbsolutePath;
-                    byte[] answer = Encoding.UTF8.GetBytes(path == "/file" ? "file " + ctx.Request.Url.Host + new string('x', 5000)
+                    byte[] answer = Encoding.UTF8.GetBytes(path == "/file" ? "file" + new string('x', 5000)
                         : ctx.Request.HttpMethod + " " + body + " " + ctx.Request.Headers["X-Token"]);
                     ctx.Response.StatusCode = path == "/missing" ? 404 : 200;
                     ctx.Response.OutputStream.Write(answer, 0, answer.Length);
@@ -56,7 +56,7 @@ namespace Tests
             {
                 var http = new HttpTransferData();
                 Assert.True(http.DownloadFile(url + "/file", Path.Combine(dir, "a", "sync.txt")));
-                Assert.StartsWith("file 127.0.0.1xxx", File.ReadAllText(Path.Combine(dir, "a", "sync.txt")));
+                Assert.StartsWith("filexxx", File.ReadAllText(Path.Combine(dir, "a", "sync.txt")));
 
                 Model_TransferData done = null;
                 var finished = new ManualResetEvent(false);
@@ -65,18 +65,32 @@ namespace Tests
                 Assert.True(finished.WaitOne(60000));
                 Assert.True(done.IsSucess);
                 Assert.Equal(Path.Combine(dir, "b", "async.txt"), done.DownLoadPath);
-                Assert.Equal(5014, new FileInfo(done.DownLoadPath).Length);
+                Assert.Equal(5004, new FileInfo(done.DownLoadPath).Length);
 
+                var proxy = new TcpListener(IPAddress.Loopback, 0);
+                proxy.Start();
                 HttpTransferData._ProxyIP = "127.0.0.1";
-                HttpTransferData._ProxyPort = new Uri(url).Port;
+                HttpTransferData._ProxyPort = ((IPEndPoint)proxy.LocalEndpoint).Port;
                 try
                 {
+                    new Thread(() =>
+                    {
+                        using (TcpClient client = proxy.AcceptTcpClient())
+                        using (var reader = new StreamReader(client.GetStream()))
+                        {
+                            string requestLine = reader.ReadLine();
+                            while (reader.ReadLine() != "") { }
+                            byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + requestLine.Length + "\r\nConnection: close\r\n\r\n" + requestLine);
+                            client.GetStream().Write(answer, 0, answer.Length);
+                        }
+                    }) { IsBackground = true }.Start();
                     Assert.True(http.DownloadFile("http://shop.invalid/file", Path.Combine(dir, "proxy.txt")));
-                    Assert.StartsWith("file shop.invalid", File.ReadAllText(Path.Combine(dir, "proxy.txt")));
+                    Assert.Equal("GET http://shop.invalid/file HTTP/1.1", File.ReadAllText(Path.Combine(dir, "proxy.txt")));
                 }
                 finally
                 {
                     HttpTransferData._ProxyIP = "";
+                    proxy.Stop();
                 }
             }
         }
