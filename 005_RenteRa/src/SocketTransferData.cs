@@ -549,7 +549,7 @@ namespace RenteRa
                 {
 
                     _tcpClient = new TcpClient();
-                    _ipend = new IPEndPoint(IPAddress.Parse("127.0.0.1"), TargetPort);
+                    _ipend = new IPEndPoint(IPAddress.Parse("127.0.0.1"), ListenPort);
                     //可以非正常退出关闭停止服务
                     _tcpClient.Connect(_ipend);
                     _tcpClient.Close();
