@@ -8,10 +8,10 @@ namespace CCWin
     /// <summary>
     /// Wrap painting in using so smoothing reverts.
     /// </summary>
-    public class AntiAliasGraphics : IDisposable
+    public class SmoothingModeGraphics : IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AntiAliasGraphics(System.Drawing.Graphics graphics)
+        public SmoothingModeGraphics(System.Drawing.Graphics graphics)
         {
             this.graphics = graphics;
             // The mode is read before it is changed, so Dispose can restore what the caller had

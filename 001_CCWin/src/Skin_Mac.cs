@@ -32,7 +32,7 @@ namespace CCWin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
-            ComponentResourceManager componentResourceManager = new ComponentResourceManager(ResolveType(GetTypeHandle(33554499)));
+            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Skin_Mac));
             SuspendControlLayout(this);
             SetAutoScaleDimensions(this, new SizeF(6f, 12f));
             SetAutoScaleMode(this, AutoScaleMode.Font);
@@ -85,12 +85,6 @@ namespace CCWin
         internal static void DisposeObject(object A_0)
         {
             ((IDisposable)A_0).Dispose();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static RuntimeTypeHandle GetTypeHandle(int token)
-        {
-            return Reflection2.TokenResolver.ResolveToken(token);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

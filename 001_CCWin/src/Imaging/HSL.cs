@@ -113,6 +113,8 @@ namespace CCWin.Imaging
 			return Math.Min(a, b);
 		}
 
+		internal static void DSk1JHw8k2h9FpEscol(object a) { }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void Initialize()
 		{

@@ -40,6 +40,7 @@ namespace CCWin.SkinControl
         {
             get { return selectedColor; }
         }
+        public delegate void ColorChangedHandler(object sender, ColorChangedEventArgs e);
         public event ColorChangedHandler ColorChanged;
 
         protected virtual void OnColorChanged(ColorChangedEventArgs e)

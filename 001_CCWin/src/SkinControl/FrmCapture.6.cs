@@ -301,11 +301,6 @@ namespace CCWin.SkinControl
             return Graphics.FromHwnd(handle);
         }
 
-        internal static RuntimeTypeHandle GetTypeHandleFromToken(int token)
-        {
-            return Reflection2.TokenResolver.ResolveToken(token);
-        }
-
         internal static Type ResolveTypeFromHandle(RuntimeTypeHandle handle)
         {
             return Type.GetTypeFromHandle(handle);

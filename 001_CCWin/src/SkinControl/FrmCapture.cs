@@ -230,7 +230,7 @@ namespace CCWin.SkinControl
         {
             // The option panel shows exactly when the clicked tool ends up selected, so
             // unselecting a tool hides it.
-            SetControlVisible(OptionPanel, GetIsSelected((ToolButton)sender));
+            SetControlVisible(OptionPanel, GetToolButtonSelected((ToolButton)sender));
             LayoutToolbars();
         }
 
@@ -250,7 +250,7 @@ namespace CCWin.SkinControl
                     // With ClearButton selected, a click inside the selection opens the text box
                     // at the mouse instead of dragging. The early return leaves lastMouseLocation
                     // unchanged.
-                    if (GetIsSelected(ClearButton))
+                    if (GetToolButtonSelected(ClearButton))
                     {
                         SetControlLocation(colorValueBox, GetMouseLocation(e));
                         SetControlVisible(colorValueBox, true);

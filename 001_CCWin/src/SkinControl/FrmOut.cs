@@ -46,6 +46,8 @@ namespace CCWin.SkinControl
 		private System.Windows.Forms.ToolStripMenuItem resizeMenuItem;
 		private System.Windows.Forms.ToolStripSeparator separator3;
 
+		internal static void InitializeBase(object a) { }
+
 		public FrmOut(Bitmap bmp)
 		{
 			InitializeBase(this);

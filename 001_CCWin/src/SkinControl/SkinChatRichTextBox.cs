@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Drawing;
-using SystemImageCollection = System.Collections.Generic.Dictionary<UInt32, System.Drawing.Image>;
+using SystemImageCollection = System.Collections.Generic.Dictionary<System.UInt32, System.Drawing.Image>;
 using SystemImageList = System.Collections.Generic.List<System.Drawing.Image>;
 using System.Collections.Generic;
 using System.Text;
@@ -246,6 +246,8 @@ namespace CCWin.SkinControl
 
         }
 
+
+        internal static void PrepareControl(object a) { }
 
         public SkinChatRichTextBox()
         {

@@ -15,6 +15,8 @@ namespace CCWin.SkinControl
 	{
 		private IFileTransfersItemText itemText;
 
+		internal static void InitializeContainer(object a) { }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTansfersContainer()
 		{

@@ -2,7 +2,6 @@ using CCWin.Properties;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Features;
 using CCWin.SkinClass;
 namespace CCWin.SkinControl
 {
@@ -84,7 +83,7 @@ namespace CCWin.SkinControl
             {
                 slab[i] = new SkinLabel();
                 slab[i].Text = it2[i];
-                slab[i].ArtTextStyle = Features.ArtTextStyle.None;
+                slab[i].ArtTextStyle = ArtTextStyle.None;
                 slab[i].Font = new Font("宋体", 9.5f, System.Drawing.FontStyle.Regular);
                 // Header columns sit 25 px apart, for example i = 6 gives x = 3 + 150 = 153.
                 slab[i].Location = new Point(3 + i * 25, 25);
@@ -108,7 +107,7 @@ namespace CCWin.SkinControl
                 for (int j = 0; j < 7; j++)
                 {
                     array[i * 7 + j] = new SkinLabel();
-                    array[i * 7 + j].ArtTextStyle = Features.ArtTextStyle.None;
+                    array[i * 7 + j].ArtTextStyle = ArtTextStyle.None;
                     // Names run label0 to label41 in row-major order, index i * 7 + j; row 2,
                     // column 3 is label17. ControlA finds the cells by these names.
                     array[i * 7 + j].Name = "label" + (i * 7 + j).ToString();

@@ -17,6 +17,8 @@ namespace CCWin.SkinControl
         private Color borderColor;
         private Color arrowColor;
 
+        internal static void CompleteInitialization(object a) { }
+
         public SkinNumericUpDown()
         {
             baseColor = Color.FromArgb(166, 222, 255);
@@ -404,6 +406,8 @@ namespace CCWin.SkinControl
             private IntPtr handle;
             private bool painting;
             private static readonly IntPtr enabledMask = new IntPtr(1);
+
+            internal static void InitializeWindow(object a) { }
 
             public UpDownNativeWindow(SkinNumericUpDown control)
             {

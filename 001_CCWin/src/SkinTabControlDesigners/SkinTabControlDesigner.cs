@@ -72,6 +72,8 @@ namespace SkinTabControlDesigners
             return selectionService;
         }
 
+        internal static void PrepareDesigner(object a) { }
+
         public SkinTabControlDesigner()
         {
             verbs = new DesignerVerbCollection();

@@ -57,6 +57,8 @@ namespace App.FileTransfers
       FileTransferItemText.InitializeStaticData();
     }
 
+    internal static void InitializeInstance(object a) { }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object LookupResource(int a)
     {

@@ -1,0 +1,4 @@
+namespace CCWin
+{
+    public delegate void CbGeneric<T>(T obj);
+}
