@@ -11,7 +11,7 @@ namespace CCWin.SkinControl
     using System.Threading;
     using System.Windows.Forms;
 
-    [ToolboxBitmap(typeof(TextBox))]
+    [ToolboxBitmap(typeof(TextBox)), Designer(typeof(TextBoxDesign.SkinTextBoxDesigner))]
     public class SkinTextBox : Panel
     {
         private bool Failable;
