@@ -120,9 +120,30 @@ namespace CCWin.SkinControl
                     array[i * 7 + j].Width = 23;
                     array[i * 7 + j].Height = 14;
                     array[i * 7 + j].TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+                    array[i * 7 + j].MouseEnter += skinLabel1_MouseEnter;
+                    array[i * 7 + j].MouseLeave += skinLabel1_MouseLeave;
+                    array[i * 7 + j].MouseClick += vLbtn_MouseClick;
                 }
             }
             Controls.AddRange(array);
+        }
+        /// <summary>
+        /// 刷新日期视图：标题显示年月，42 个日格从该月 1 日所在周的星期日排起，不属于该月的日格留空
+        /// </summary>
+        private void RefreshDateTimeView(int year, int month)
+        {
+            DateTime first = new DateTime(year, month, 1);
+            // Columns run Sunday to Saturday, so the 1st sits in column (int)DayOfWeek of the first row.
+            DateTime start = first.AddDays(-(int)first.DayOfWeek);
+            lblTitle.Text = year + "年" + month + "月";
+            for (int i = 0; i < day.Length; i++)
+            {
+                day[i] = start.AddDays(i);
+                Control label = ControlA("label" + i);
+                bool inMonth = day[i].Month == month;
+                label.Text = inMonth ? day[i].Day.ToString() : "";
+                label.Tag = inMonth ? (object)day[i] : null;
+            }
         }
         /// <summary>
         /// Depth-first search that checks p_Control itself first and returns the first match, or

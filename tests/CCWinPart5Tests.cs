@@ -1,0 +1,116 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CCWin.SkinControl;
+using Xunit;
+
+namespace Tests
+{
+    public class CCWinPart5Tests : IDisposable
+    {
+        private readonly System.Collections.Generic.List<Exception> uiErrors = new System.Collections.Generic.List<Exception>();
+        private Form form;
+
+        public CCWinPart5Tests()
+        {
+            Application.ThreadException += OnThreadException;
+        }
+
+        public void Dispose()
+        {
+            form?.Dispose();
+            Application.ThreadException -= OnThreadException;
+        }
+
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
+
+        private static void Pump(Func<bool> until)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            while (!until() && watch.ElapsedMilliseconds < 15000);
+        }
+
+        private T Show<T>(T control) where T : Control
+        {
+            form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(40, 40), ClientSize = new Size(400, 300) };
+            form.Controls.Add(control);
+            form.Show();
+            Pump(() => control.IsHandleCreated && control.Visible);
+            return control;
+        }
+
+        /// <summary>A real mouse click at a point of the control, through the X server.</summary>
+        private static void Click(Control control, Point point)
+        {
+            Point p = control.PointToScreen(point);
+            Process.Start("xdotool", "mousemove " + p.X + " " + p.Y + " click 1").WaitForExit();
+        }
+
+        private static void Raise(Control control, string handler, EventArgs e) =>
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+
+        [Fact]
+        public void CalendarShowsTheMonthOnItsWeekdaysAndAClickedDayBecomesThePickersText()
+        {
+            SkinMonthCalendar calendar = new SkinMonthCalendar();
+            // It opens on February 2010, whose 1st was a Monday: Sunday's cell of the first row stays blank.
+            Assert.Equal("", calendar.Controls["label0"].Text);
+            Assert.Equal("1", calendar.Controls["label1"].Text);
+            Assert.Equal("28", calendar.Controls["label28"].Text);
+            Assert.Equal("", calendar.Controls["label29"].Text);
+            Assert.Equal("2010年2月", calendar.Controls["lblTitle"].Text);
+            // A year on, the 1st of February 2011 was a Tuesday.
+            Raise(calendar.Controls["lblNextYear"], "OnClick", EventArgs.Empty);
+            Assert.Equal("", calendar.Controls["label1"].Text);
+            Assert.Equal("1", calendar.Controls["label2"].Text);
+            Assert.Equal("2011年2月", calendar.Controls["lblTitle"].Text);
+
+            SkinDateTimePicker picker = Show(new SkinDateTimePicker { Location = new Point(10, 10) });
+            Click(picker, new Point(10, 10));
+            SkinMonthCalendar shown = null;
+            Pump(() => (shown = FindCalendar(picker)) != null && shown.Visible);
+            DateTime first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            Control cell = shown.Controls["label" + ((int)first.DayOfWeek + 14)];
+            Assert.Equal("15", cell.Text);
+            Click(cell, new Point(cell.Width / 2, cell.Height / 2));
+            Pump(() => !shown.Visible);
+            Assert.Equal(first.Year + "-" + first.Month + "-15", picker.text);
+            Assert.False(shown.Visible);
+        }
+
+        private static SkinMonthCalendar FindCalendar(SkinDateTimePicker picker)
+        {
+            ToolStripDropDown dropDown = (ToolStripDropDown)typeof(SkinDateTimePicker).GetField("dropDown", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
+            return (SkinMonthCalendar)((ToolStripControlHost)dropDown?.Items[0])?.Control;
+        }
+
+        [Fact]
+        public void ItemsAddedToAChatListItemCollectionAreOwnedByItsList()
+        {
+            ChatListBox list = new ChatListBox();
+            ChatListItemCollection items = new ChatListItemCollection(list);
+            ChatListItem first = new ChatListItem(), second = new ChatListItem(), third = new ChatListItem();
+            items.Add(first);
+            items.AddRange(new[] { second, first, second });
+            Assert.Equal(2, items.Count);
+            Assert.Same(list, first.OwnerChatListBox);
+            Assert.Same(list, second.OwnerChatListBox);
+            items.Insert(0, third);
+            Assert.Same(list, third.OwnerChatListBox);
+            Assert.Equal(new[] { third, first, second }, new[] { items[0], items[1], items[2] });
+            items.RemoveAt(0);
+            Assert.Equal(1, items.IndexOf(second));
+            Assert.Throws<IndexOutOfRangeException>(() => items[2]);
+            items.Clear();
+            Assert.Throws<IndexOutOfRangeException>(() => items.Insert(0, first));
+        }
+    }
+}
