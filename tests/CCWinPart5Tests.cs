@@ -60,7 +60,7 @@ namespace Tests
         [Fact]
         public void CalendarShowsTheMonthOnItsWeekdaysAndAClickedDayBecomesThePickersText()
         {
-            SkinMonthCalendar calendar = new SkinMonthCalendar();
+            using SkinMonthCalendar calendar = new SkinMonthCalendar();
             // It opens on February 2010, whose 1st was a Monday: Sunday's cell of the first row stays blank.
             Assert.Equal("", calendar.Controls["label0"].Text);
             Assert.Equal("1", calendar.Controls["label1"].Text);
@@ -90,6 +90,37 @@ namespace Tests
         {
             ToolStripDropDown dropDown = (ToolStripDropDown)typeof(SkinDateTimePicker).GetField("dropDown", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
             return (SkinMonthCalendar)((ToolStripControlHost)dropDown?.Items[0])?.Control;
+        }
+
+        private static void Press(Form keypad, string text)
+        {
+            foreach (Control key in keypad.Controls)
+                if (key.Text == text) { ((Button)key).PerformClick(); return; }
+            throw new ArgumentException(text);
+        }
+
+        [Fact]
+        public void KeypadKeysEnterTheirCharactersAndCapsAndShiftTurnTheLetters()
+        {
+            TextBox box = new TextBox();
+            using (PassKey keypad = new PassKey(120, 90, box))
+            {
+                keypad.Show();
+                Pump(() => keypad.Visible && keypad.Location == new Point(120, 90));
+                // It opens where it was asked to, whatever the window system chose.
+                Assert.Equal(new Point(120, 90), keypad.Location);
+                Press(keypad, "a");
+                Press(keypad, "1");
+                Press(keypad, "Caps");
+                Press(keypad, "A");
+                Press(keypad, "Shift");
+                Press(keypad, "q");
+                Assert.Equal("a1Aq", box.Text);
+                Press(keypad, "←");
+                Press(keypad, "←");
+                Assert.Equal("a1", box.Text);
+                Assert.Empty(uiErrors);
+            }
         }
 
         [Fact]

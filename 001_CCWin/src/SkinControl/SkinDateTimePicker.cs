@@ -50,6 +50,10 @@ namespace CCWin.SkinControl
         /// </summary>
         private void SkinDropDown()
         {
+            if (dropDown != null)
+            {
+                dropDown.Dispose();
+            }
             SkinMonthCalendar calendar = new SkinMonthCalendar(this);
             ToolStripControlHost host = new ToolStripControlHost(calendar);
             host.Margin = Padding.Empty;
@@ -71,6 +75,15 @@ namespace CCWin.SkinControl
             {
                 dropDown.Close();
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && dropDown != null)
+            {
+                dropDown.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         protected override void OnPaint(PaintEventArgs e)
