@@ -32,7 +32,8 @@ namespace CCWin
                     Rectangle d = Rectangle.FromLTRB(dx[i], dy[j], dx[i + 1], dy[j + 1]);
                     if (s.Width > 0 && s.Height > 0 && d.Width > 0 && d.Height > 0)
                     {
-                        g.DrawImage(img, d, s, GraphicsUnit.Pixel);
+                        // By corner points: libgdiplus draws nothing for a rectangle stretched in one direction only.
+                        g.DrawImage(img, new Point[] { d.Location, new Point(d.Right, d.Y), new Point(d.X, d.Bottom) }, s, GraphicsUnit.Pixel);
                     }
                 }
             }

@@ -52,7 +52,7 @@ namespace CCWin.SkinControl
         }
 
         [Category("Skin")]
-        [DefaultValue(typeof(DrawStyle), "2")]
+        [DefaultValue(DrawStyle.Draw)]
         [Description("按钮的绘制方式")]
         public DrawStyle DrawType
         {

@@ -19,7 +19,7 @@ namespace CCWin.SkinControl
         }
 
         [Category("Skin")]
-        [DefaultValue(typeof(ArtTextStyle), "1")]
+        [DefaultValue(ArtTextStyle.Border)]
         [Description("文字的艺术效果")]
         public ArtTextStyle ArtTextStyle
         {

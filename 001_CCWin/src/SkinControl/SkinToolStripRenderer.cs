@@ -148,9 +148,12 @@ namespace CCWin.SkinControl
         protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
         {
             ToolStripItem item = e.Item;
-            bool hover = item.Selected || item.Pressed;
+            // An item whose drop-down is open stands on the title colour: it takes the drop-down's text colour.
+            ToolStripDropDownItem dropDownItem = item as ToolStripDropDownItem;
+            bool title = dropDownItem != null && dropDownItem.HasDropDownItems && dropDownItem.DropDown.Visible;
+            bool hover = (item.Selected || item.Pressed) && !title;
             if (SkinAllColor && item.Enabled)
-                e.TextColor = item.IsOnDropDown ? (hover ? HoverFore : Fore) : (hover ? BaseHoverFore : BaseFore);
+                e.TextColor = item.IsOnDropDown || title ? (hover ? HoverFore : Fore) : (hover ? BaseHoverFore : BaseFore);
             if (item.IsOnDropDown)
             {
                 base.OnRenderItemText(e);
