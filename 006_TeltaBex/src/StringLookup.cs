@@ -1,0 +1,11 @@
+// Stands in for the program's hidden string table: returns "s" and the id, and decodes nothing.
+namespace ResourceProvider
+{
+    internal static class StringLookup
+    {
+        internal static string Jiw5sGeJj(int id)
+        {
+            return "s" + id;
+        }
+    }
+}
