@@ -41,6 +41,12 @@ namespace CCWin
         }
         #endregion
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MessageBoxForm()
+        {
+            this.InitForm();
+        }
+
         #region -- override methods --
 
         [MethodImpl(MethodImplOptions.NoInlining)]

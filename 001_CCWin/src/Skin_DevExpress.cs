@@ -6,5 +6,9 @@ namespace CCWin
     [ToolboxItem(false)]
     public partial class Skin_DevExpress : TalteNiaMain
     {
+        public Skin_DevExpress()
+        {
+            InitializeComponent();
+        }
     }
 }

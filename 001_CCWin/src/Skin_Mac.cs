@@ -14,6 +14,12 @@ namespace CCWin
     public class Skin_Mac : TalteNiaMain
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public Skin_Mac()
+        {
+            InitializeComponent();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             // Only a managed dispose releases the component container, and a null container is
