@@ -124,6 +124,35 @@ namespace Tests
         }
 
         [Fact]
+        public void ChatBoxContentCarriesTheTextWithItsFontAndColourIntoAnotherBox()
+        {
+            Font font = new Font(FontFamily.GenericSansSerif, 12f);
+            SkinChatRichTextBox input = Show(new SkinChatRichTextBox { Size = new Size(300, 90), Font = font, ForeColor = Color.Blue });
+            input.AppendText("hello");
+            ChatBoxContent content = input.GetContent();
+            Assert.Equal("hello", content.Text);
+            Assert.Equal(font, content.Font);
+            Assert.Equal(Color.Blue, content.Color);
+            // Mono's rich text box has no OLE interface, so it holds no emotions or pictures.
+            Assert.Empty(content.PicturePositions);
+
+            SkinChatRichTextBox output = new SkinChatRichTextBox { Location = new Point(0, 100), Size = new Size(300, 90) };
+            form.Controls.Add(output);
+            output.AppendRichText("> ", null, Color.Black);
+            output.AppendChatBoxContent(content);
+            Assert.Equal("> hello", output.Text);
+            output.Select(0, 2);
+            Assert.Equal(Color.Black, output.SelectionColor);
+            output.Select(2, 5);
+            Assert.Equal(Color.Blue, output.SelectionColor);
+            Assert.Equal(12f, output.SelectionFont.Size);
+            // Inserting needs ole32; the skinned scroll bar asks user32 where the system bar is.
+            Assert.Throws<DllNotFoundException>(() => input.InsertControl(new Button()));
+            Pump(() => uiErrors.Count > 0);
+            Assert.Contains(uiErrors, e => e is EntryPointNotFoundException && e.StackTrace.Contains("GetScrollBarInfo"));
+        }
+
+        [Fact]
         public void ItemsAddedToAChatListItemCollectionAreOwnedByItsList()
         {
             ChatListBox list = new ChatListBox();
