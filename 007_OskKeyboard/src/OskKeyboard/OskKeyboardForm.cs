@@ -273,7 +273,7 @@ namespace OskKeyboard
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RuntimeTypeHandle GetTypeHandle(int token)
         {
-            return TypeLookup.rTTp2h1bfwRcs(token);
+            return typeof(OskKeyboardForm).TypeHandle;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Type GetTypeFromHandle(RuntimeTypeHandle e)

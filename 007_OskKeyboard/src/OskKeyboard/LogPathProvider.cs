@@ -1,0 +1,11 @@
+// Stands in for the program's hidden string table: returns "s" and the id, and decodes nothing.
+namespace OskKeyboard
+{
+    internal static class LogPathProvider
+    {
+        internal static string z3BDSY8BNO(int id)
+        {
+            return "s" + id;
+        }
+    }
+}
