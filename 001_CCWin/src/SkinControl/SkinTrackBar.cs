@@ -277,6 +277,59 @@ namespace CCWin.SkinControl
             }
         }
 
+        /// <summary>
+        /// 绘制滑块：指向刻度一侧的箭头形，从 color2 渐变到 color，边框为 borderColor
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void or3nPl9IdA(Graphics g, Rectangle rect, Color color, Color color2, Color borderColor, float angle, Orientation orientation, TickStyle tickStyle)
+        {
+            ThumbArrowDirection direction = ThumbArrowDirection.None;
+            switch (tickStyle)
+            {
+                case TickStyle.TopLeft:
+                    direction = (orientation == Orientation.Horizontal) ? ThumbArrowDirection.Up : ThumbArrowDirection.Left;
+                    break;
+
+                case TickStyle.BottomRight:
+                    direction = (orientation == Orientation.Horizontal) ? ThumbArrowDirection.Down : ThumbArrowDirection.Right;
+                    break;
+
+                case TickStyle.Both:
+                    direction = (orientation == Orientation.Horizontal) ? ThumbArrowDirection.UpDown : ThumbArrowDirection.LeftRight;
+                    break;
+            }
+            GraphicsPath path = (GraphicsPath) CreateThumbPath(rect, direction);
+            try
+            {
+                LinearGradientBrush brush = new LinearGradientBrush(rect, color2, color, angle);
+                try
+                {
+                    Blend blend = new Blend();
+                    SetBlendPositions(blend, new float[] { 0f, 0.5f, 1f });
+                    SetBlendFactors(blend, new float[] { 0f, 0.6f, 1f });
+                    SetBrushBlend(brush, blend);
+                    FillGraphicsPath(g, brush, path);
+                }
+                finally
+                {
+                    DisposeObject(brush);
+                }
+                Pen pen = new Pen(borderColor);
+                try
+                {
+                    DrawGraphicsPath(g, pen, path);
+                }
+                finally
+                {
+                    DisposeObject(pen);
+                }
+            }
+            finally
+            {
+                DisposeObject(path);
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawTrackImage(Graphics g, Rectangle rect, bool horizontal)
         {

@@ -8,6 +8,21 @@ namespace CCWin.SkinControl
     partial class WLScrollBar
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public WLScrollBar(Control owner, Orientation orientation)
+            : base(owner)
+        {
+            barOrientation = orientation;
+            maximum = 100;
+            smallChange = 1;
+            largeChange = 10;
+            _middleButtonLengthPercentage = 30;
+            pointValuePresenter = new CutePointAndValuePresenter();
+            InitButtons();
+            autoActionTimer.Interval = 400;
+            autoActionTimer.Tick += new System.EventHandler(OnAutoActionTimerTick);
+        }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void InitButtons()
         {
             leftArrowButton = new WLButton(Owner);
