@@ -9,6 +9,7 @@ namespace CCWin.SkinControl
     /// <summary>
     /// 滑块条基类：数值、方向、滑块和滑块条的位置，以及鼠标拖动
     /// </summary>
+    [Designer(typeof(CustomControlDesigner))]
     public class TrackBarBase : Control
     {
         private int minimum;
