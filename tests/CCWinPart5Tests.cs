@@ -153,6 +153,27 @@ namespace Tests
         }
 
         [Fact]
+        public void SkinMainIsShapedByItsBackImageAndMovesWithItsLayer()
+        {
+            Bitmap back = new Bitmap(100, 80);
+            using (Graphics g = Graphics.FromImage(back)) g.FillEllipse(Brushes.Red, 0, 0, 100, 80);
+            CCWin.SkinMain main = new CCWin.SkinMain { SkinBack = back, Size = new Size(100, 80), Special = false };
+            main.Show();
+            using (main.skin)
+            using (main)
+            {
+                Assert.False(main.Region.IsVisible(2, 2));
+                Assert.True(main.Region.IsVisible(50, 40));
+                Assert.Same(main.skin, main.Owner);
+                main.skin.Location = new Point(200, 150);
+                Assert.Equal(new Point(200, 150), main.Location);
+                // The layer draws the back image through user32's layered-window calls.
+                Pump(() => uiErrors.Count > 0);
+                Assert.Contains(uiErrors, e => e is EntryPointNotFoundException && e.StackTrace.Contains("SkinForm.SetBits"));
+            }
+        }
+
+        [Fact]
         public void ItemsAddedToAChatListItemCollectionAreOwnedByItsList()
         {
             ChatListBox list = new ChatListBox();
