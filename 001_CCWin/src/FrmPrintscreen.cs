@@ -692,6 +692,7 @@ namespace CCWin
             this.bt_Copy.Size = new System.Drawing.Size(33, 24);
             this.bt_Copy.Text = "toolStripButton1";
             this.bt_Copy.ToolTipText = "复制";
+            this.bt_Copy.Click += new System.EventHandler(this.btncopy_Clicky);
             // 
             // panelTimer
             // 
