@@ -57,7 +57,9 @@ namespace CCWin.SkinControl
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
-            scrollBar.Bounds = ClientRectangle;
+            // The base constructor may size the control before the bar exists.
+            if (scrollBar != null)
+                scrollBar.Bounds = ClientRectangle;
         }
     }
 }
