@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CommonHelper;
 using GlobalParams;
 using LogFileHelper;
+using TeltaBex;
 
 namespace WelbenoChajian
 {
@@ -14,6 +15,11 @@ namespace WelbenoChajian
         /// 共享本程序PID的内存映射（随进程存活）
         /// </summary>
         private static SimpleMMF simpleMMF;
+
+        /// <summary>
+        /// 语音播放服务
+        /// </summary>
+        private static SoundHelper soundHelper;
 
         /// <summary>
         /// 主程序入口：装载配置，共享PID，启动配置中开启的服务，运行主窗体
@@ -45,6 +51,11 @@ namespace WelbenoChajian
             if (GlobalStatic.IsProtectProcess)
             {
                 StartWatchDog();
+            }
+            if (GlobalStatic.IsStartVoliceService)
+            {
+                soundHelper = new SoundHelper();
+                soundHelper.StartPlay();
             }
             Application.Run(new Form { Text = "WelbenoChajian" });
         }
