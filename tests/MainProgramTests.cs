@@ -60,7 +60,8 @@ namespace Tests
         /// <summary>Copies the program and the assemblies of the output folder that the main program loads (the test loads none: the watchdog would see it).</summary>
         private static void CopyProgram(string to, string file)
         {
-            foreach (string name in new[] { file, "GlobalParams.dll", "CommonHelper.dll", "LogFileHelper.dll", "M_Model.dll", "TeltaBex.dll", "System.Speech.dll" })
+            foreach (string name in new[] { file, file + ".config", "GlobalParams.dll", "CommonHelper.dll", "LogFileHelper.dll", "M_Model.dll", "TeltaBex.dll",
+                "System.Speech.dll", "CCWin.dll", "System.Resources.Extensions.dll", "System.Memory.dll", "System.Buffers.dll", "System.Runtime.CompilerServices.Unsafe.dll" })
                 File.Copy(Path.Combine(TestDirs.Out, name), Path.Combine(to, name), true);
         }
 

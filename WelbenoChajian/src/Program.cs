@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using CCWin;
 using CommonHelper;
 using GlobalParams;
 using LogFileHelper;
@@ -57,7 +58,7 @@ namespace WelbenoChajian
                 soundHelper = new SoundHelper();
                 soundHelper.StartPlay();
             }
-            Application.Run(new Form { Text = "WelbenoChajian" });
+            Application.Run(new Skin_Metro { Text = "WelbenoChajian" });
         }
 
         /// <summary>
