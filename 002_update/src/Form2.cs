@@ -128,15 +128,16 @@ namespace update
                     for (int i = 0; i < processesItem.Length; i++)
                     {
                         Process process_Item = processesItem[i];
-                        if (process_Item.StartInfo != null && process_Item.ProcessName.Contains("BlockingProcess"))
+                        // 列出后已退出的进程，Mono 下读它的名称会抛出异常：一并忽略
+                        try
                         {
-                            try
+                            if (process_Item.StartInfo != null && process_Item.ProcessName.Contains("BlockingProcess"))
                             {
                                 process_Item.Kill();
                             }
-                            catch
-                            {
-                            }
+                        }
+                        catch
+                        {
                         }
                         process_Item.Dispose();
                     }
