@@ -51,7 +51,9 @@ namespace Tests
         private static void Click(Control control, Point point)
         {
             Point p = control.PointToScreen(point);
-            Process.Start("xdotool", "mousemove " + p.X + " " + p.Y + " click 1").WaitForExit();
+            Process.Start("xdotool", "mousemove " + p.X + " " + p.Y).WaitForExit();
+            Pump(() => Control.MousePosition == p);
+            Process.Start("xdotool", "click 1").WaitForExit();
         }
 
         private static void Raise(Control control, string handler, EventArgs e) =>
