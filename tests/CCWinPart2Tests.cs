@@ -1,10 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using CCWin.SkinControl;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -16,26 +15,6 @@ namespace Tests
         {
             Xdo("mousemove 0 0");
             form?.Dispose();
-        }
-
-        private static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (!until() && watch.ElapsedMilliseconds < 15000);
-        }
-
-        /// <summary>Real X input: the pointer moves and presses as a user's would.</summary>
-        private static void Xdo(string args)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-            {
-                p.WaitForExit(15000);
-            }
         }
 
         private T Show<T>(T control) where T : Control

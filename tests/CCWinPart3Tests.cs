@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CCWin;
 using CCWin.SkinControl;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -17,26 +18,6 @@ namespace Tests
         private TalteNiaMain form;
 
         public void Dispose() => form?.Dispose();
-
-        private static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (!until() && watch.ElapsedMilliseconds < 15000);
-        }
-
-        private static void Xdo(string args)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-            {
-                if (!p.WaitForExit(15000))
-                    p.Kill();
-            }
-        }
 
         private static Bitmap Solid(Color color)
         {
@@ -80,8 +61,12 @@ namespace Tests
         private static Rectangle CloseBox(TalteNiaMain f) =>
             new Rectangle(new Point(f.Width - f.ControlBoxOffset.X - f.CloseBoxSize.Width, f.ControlBoxOffset.Y), f.CloseBoxSize);
 
-        private static string Click(Form f, Rectangle r) =>
-            $"mousemove {f.Left + r.X + r.Width / 2} {f.Top + r.Y + r.Height / 2} click 1";
+        // Aimed where the X server has the window: Mono's Location can stay at the frame's first place when a window manager takes the window.
+        private static string Click(Form f, Rectangle r)
+        {
+            Point p = f.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            return $"mousemove {p.X} {p.Y} click 1";
+        }
 
         [Fact]
         public void PresetsDrawTheirCaptionTitleControlBoxAndBorder()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +8,7 @@ using System.Windows.Forms;
 using CCWin;
 using CCWin.SkinControl;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -30,28 +30,7 @@ namespace Tests
 
         private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
 
-        private void DoEvents()
-        {
-            // Mono's DoEvents lets a timer's exception out, where Application.Run would report it.
-            try { Application.DoEvents(); } catch (Exception e) { uiErrors.Add(e); }
-        }
-
-        private bool Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.ElapsedMilliseconds < 15000)
-            {
-                DoEvents();
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
-        private static void Xdo(string args)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-                p.WaitForExit();
-        }
+        private bool Pump(Func<bool> until) => Ui.Pump(until, uiErrors);
 
         private T Show<T>(T control) where T : Control
         {
@@ -62,14 +41,7 @@ namespace Tests
             return control;
         }
 
-        private void Click(Control control, int x, int y)
-        {
-            Point p = control.PointToScreen(new Point(x, y));
-            Xdo($"mousemove {p.X} {p.Y}");
-            Pump(() => Control.MousePosition == p);
-            DoEvents();
-            Xdo("click 1");
-        }
+        private void Click(Control control, int x, int y) => Ui.Click(control, new Point(x, y), uiErrors);
 
         [Fact]
         public void ScrollBarButtonsTrackAndThumbMoveItsValue()

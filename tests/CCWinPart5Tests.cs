@@ -1,11 +1,11 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CCWin.SkinControl;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -27,17 +27,6 @@ namespace Tests
 
         private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
 
-        private static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (!until() && watch.ElapsedMilliseconds < 15000);
-        }
-
         private T Show<T>(T control) where T : Control
         {
             form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(40, 40), ClientSize = new Size(400, 300) };
@@ -45,15 +34,6 @@ namespace Tests
             form.Show();
             Pump(() => control.IsHandleCreated && control.Visible);
             return control;
-        }
-
-        /// <summary>A real mouse click at a point of the control, through the X server.</summary>
-        private static void Click(Control control, Point point)
-        {
-            Point p = control.PointToScreen(point);
-            Process.Start("xdotool", "mousemove " + p.X + " " + p.Y).WaitForExit();
-            Pump(() => Control.MousePosition == p);
-            Process.Start("xdotool", "click 1").WaitForExit();
         }
 
         private static void Raise(Control control, string handler, EventArgs e) =>

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
@@ -9,6 +8,7 @@ using CCWin.SkinClass;
 using CCWin.SkinControl;
 using M_Model;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -30,17 +30,6 @@ namespace Tests
 
         private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
 
-        private static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (!until() && watch.ElapsedMilliseconds < 15000);
-        }
-
         private T Show<T>(T control) where T : Control
         {
             // The button takes the focus, so the control under test shows its unfocused look.
@@ -50,7 +39,8 @@ namespace Tests
             form.Controls.Add(control);
             form.Show();
             focus.Focus();
-            Pump(() => control.IsHandleCreated && control.Visible);
+            // A control whose painting needs user32 is left hidden by its failure.
+            Pump(() => control.IsHandleCreated && (control.Visible || uiErrors.Count > 0));
             return control;
         }
 

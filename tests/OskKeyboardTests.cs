@@ -1,10 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using OskKeyboard;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -32,7 +32,7 @@ namespace Tests
                 Assert.Equal("q", q.Text);
 
                 Click(shift);
-                Assert.True(WaitFor(() => q.Text == "Q"));
+                Assert.True(Pump(() => q.Text == "Q"));
                 Assert.True(IsChecked(shift));
                 Assert.Equal("1", one.Text);
 
@@ -43,7 +43,7 @@ namespace Tests
                 try
                 {
                     Click(q);
-                    Assert.True(WaitFor(() => q.Text == "q"));
+                    Assert.True(Pump(() => q.Text == "q"));
                 }
                 finally
                 {
@@ -60,8 +60,8 @@ namespace Tests
             {
                 Point start = form.Location;
                 Point grip = form.PointToScreen(new Point(form.ClientSize.Width / 2, 2));
-                Xdotool($"mousemove {grip.X} {grip.Y} mousedown 1 mousemove {grip.X - 100} {grip.Y - 50} mouseup 1");
-                Assert.True(WaitFor(() => form.Location == new Point(start.X - 100, start.Y - 50)));
+                Xdo($"mousemove {grip.X} {grip.Y} mousedown 1 mousemove {grip.X - 100} {grip.Y - 50} mouseup 1");
+                Assert.True(Pump(() => form.Location == new Point(start.X - 100, start.Y - 50)));
             }
         }
 
@@ -71,41 +71,16 @@ namespace Tests
             bool shown = false;
             form.Shown += (s, e) => shown = true;
             form.Show();
-            Assert.True(WaitFor(() => shown));
+            Assert.True(Pump(() => shown));
             return form;
         }
 
-        private static void Click(Control key)
-        {
-            Point p = key.PointToScreen(new Point(key.Width / 2, key.Height / 2));
-            Xdotool($"mousemove {p.X} {p.Y} click 1");
-        }
+        private static void Click(Control key) => Ui.Click(key, new Point(key.Width / 2, key.Height / 2));
 
         private static bool IsChecked(Control key)
         {
             return (bool)key.GetType().GetProperty("Checked").GetValue(key);
         }
 
-        private static void Xdotool(string args)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-            {
-                if (!p.WaitForExit(30000))
-                    p.Kill();
-            }
-        }
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.Elapsed > TimeSpan.FromSeconds(30))
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
-        }
     }
 }
