@@ -128,7 +128,9 @@ namespace Tests
                 }
                 finally
                 {
+                    // Gone before the next test's windows show.
                     wm.Kill();
+                    wm.WaitForExit();
                 }
             }
         }
