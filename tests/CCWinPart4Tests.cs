@@ -12,24 +12,8 @@ using static Tests.Ui;
 
 namespace Tests
 {
-    public class CCWinPart4Tests : IDisposable
+    public class CCWinPart4Tests : UiFixture
     {
-        private readonly List<Exception> uiErrors = new List<Exception>();
-        private Form form;
-
-        public CCWinPart4Tests()
-        {
-            Application.ThreadException += OnThreadException;
-        }
-
-        public void Dispose()
-        {
-            form?.Dispose();
-            Application.ThreadException -= OnThreadException;
-        }
-
-        private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
-
         private bool Pump(Func<bool> until) => Ui.Pump(until, uiErrors);
 
         private T Show<T>(T control) where T : Control

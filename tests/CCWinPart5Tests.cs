@@ -9,24 +9,8 @@ using static Tests.Ui;
 
 namespace Tests
 {
-    public class CCWinPart5Tests : IDisposable
+    public class CCWinPart5Tests : UiFixture
     {
-        private readonly System.Collections.Generic.List<Exception> uiErrors = new System.Collections.Generic.List<Exception>();
-        private Form form;
-
-        public CCWinPart5Tests()
-        {
-            Application.ThreadException += OnThreadException;
-        }
-
-        public void Dispose()
-        {
-            form?.Dispose();
-            Application.ThreadException -= OnThreadException;
-        }
-
-        private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
-
         private T Show<T>(T control) where T : Control
         {
             form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(40, 40), ClientSize = new Size(400, 300) };

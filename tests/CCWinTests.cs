@@ -12,24 +12,8 @@ using static Tests.Ui;
 
 namespace Tests
 {
-    public class CCWinTests : IDisposable
+    public class CCWinTests : UiFixture
     {
-        private readonly System.Collections.Generic.List<Exception> uiErrors = new System.Collections.Generic.List<Exception>();
-        private Form form;
-
-        public CCWinTests()
-        {
-            Application.ThreadException += OnThreadException;
-        }
-
-        public void Dispose()
-        {
-            form?.Dispose();
-            Application.ThreadException -= OnThreadException;
-        }
-
-        private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
-
         private T Show<T>(T control) where T : Control
         {
             // The button takes the focus, so the control under test shows its unfocused look.

@@ -58,4 +58,24 @@ namespace Tests
             Xdo("click 1");
         }
     }
+
+    /// <summary>A UI test's form, disposed after the test, and the errors the message loop reported while it ran.</summary>
+    public abstract class UiFixture : IDisposable
+    {
+        protected readonly List<Exception> uiErrors = new List<Exception>();
+        protected Form form;
+
+        protected UiFixture()
+        {
+            Application.ThreadException += OnThreadException;
+        }
+
+        public void Dispose()
+        {
+            form?.Dispose();
+            Application.ThreadException -= OnThreadException;
+        }
+
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e) => uiErrors.Add(e.Exception);
+    }
 }
