@@ -44,6 +44,11 @@ namespace Tests
                 Assert.True(printer.Print(Receipt, Encoding.UTF8));
                 byte[] expected = PrinterContent.GetByte(Receipt, Encoding.UTF8);
                 Assert.Equal(expected, Read(device.GetStream(), expected.Length));
+                // Text goes out in the printer's encoding, whatever the system's code page.
+                Encoding gbk = Encoding.GetEncoding(936);
+                Assert.True(printer.Print("老王面馆 合计 ￥15.50", gbk));
+                expected = gbk.GetBytes("老王面馆 合计 ￥15.50");
+                Assert.Equal(expected, Read(device.GetStream(), expected.Length));
                 Assert.True(printer.Close());
             }
             listener.Stop();
@@ -54,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SocketRelayForwardsTillBlocksToPrinterAndRepliesBack()
+        public void SocketRelayStartedAgainForwardsTillBlocksToPrinterAndRepliesBack()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -68,6 +73,9 @@ namespace Tests
                 lock (seen) seen.Add(Encoding.ASCII.GetString(bs.ToArray()));
                 forward = bs[0] != 'X';
             };
+            Assert.True(relay.Start());
+            listener.AcceptTcpClient().Close();
+            relay.Stop();
             Assert.True(relay.Start());
             try
             {
@@ -105,7 +113,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SerialRelayForwardsTillBlocksToPrinterPort()
+        public void SerialRelayStoppedAndStartedAgainForwardsTillBlocksToPrinterPort()
         {
             using (var till = new SerialPair())
             using (var printer = new SerialPair())
@@ -121,6 +129,8 @@ namespace Tests
                     lock (seen) seen.Add(Encoding.ASCII.GetString(bs.ToArray()));
                     forward = bs[0] != 'X';
                 };
+                Assert.True(relay.Start());
+                Assert.True(relay.Stop());
                 Assert.True(relay.Start());
                 try
                 {

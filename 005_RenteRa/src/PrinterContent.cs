@@ -25,9 +25,6 @@ namespace RenteRa
         /// </summary>
         public static byte[] GetByte(string _content,Encoding _Encode)
         {
-            // Re-reads the system-default bytes of the text as _Encode, so later GetBytes calls
-            // with _Encode give back bytes in the default code page.
-            _content = _Encode.GetString(Encoding.Default.GetBytes(_content));
             int QR_Code_Start = _content.IndexOf("[f:d:");
             int QR_Code_End = _content.LastIndexOf("[f:d:");
             int Bar_Code_Start = _content.IndexOf("[f:!]");

@@ -31,8 +31,6 @@ namespace RenteRa
 
         public SerialPortTransferData()
         {
-            // One source serves the object's lifetime; once Stop cancels it, a later Start reuses
-            // the cancelled token.
             tokenSource = new CancellationTokenSource();
         }
 
@@ -132,6 +130,7 @@ namespace RenteRa
                     serialPort2.PortName = com;
                     serialPort2.Open();
 
+                    tokenSource = new CancellationTokenSource();
                     // The same token is passed to the task, so a cancel before it starts leaves it
                     // Canceled without ever running.
                     taskReceiveByteThread = new Task(() => TaskReceive(serialPort1, serialPort2, tokenSource.Token), tokenSource.Token);
@@ -194,15 +193,14 @@ namespace RenteRa
                 if(tokenSource != null)
                 {
                     tokenSource.Cancel();
-                    // Waits at most about six 10 ms sleeps; the loop sleeps readTimeout between
-                    // polls, so the task usually has not finished and Stop reports false.
+                    // Waits until the loop has ended: it sees the cancel after its readTimeout sleep,
+                    // so for up to three readTimeouts.
                     int safeCount = 0;
-                    while (safeCount <= 5)
+                    while (safeCount <= readTimeout * 3 / 10)
                     {
                         safeCount++;
                         if (taskReceiveByteThread == null
-                            || taskReceiveByteThread.Status == TaskStatus.Canceled
-                            || taskReceiveByteThread.Status == TaskStatus.Faulted)
+                            || taskReceiveByteThread.IsCompleted)
                         {
                             flag = true;
                             break;

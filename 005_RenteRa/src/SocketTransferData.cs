@@ -68,6 +68,7 @@ namespace RenteRa
                 if (TargetIP.CheckIPValidate())
                 {
                     CloseExistServer();
+                    IsClose = false;
 
                     _socketClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);//创建负责监听的套接字
                     localEndPoint = new IPEndPoint(IPAddress.Any, ListenPort);
