@@ -45,6 +45,17 @@ namespace Tests
         }
 
         [Fact]
+        public void WatchedSysTemIsStartedOnceAndSeenRunning()
+        {
+            watched = Path.Combine(TestDirs.Out, "sys.tem");
+            File.Copy(Path.Combine(TestDirs.Out, "OskKeyboard.exe"), watched, true);
+            watchdog = Start();
+            Assert.True(Poll(() => Log().Contains("慢病启动-完成") && Running().Length == 1));
+            Thread.Sleep(5000);
+            Assert.Single(Running());
+        }
+
+        [Fact]
         public void WithoutSysTemOrTemLogItStartsNothing()
         {
             watchdog = Start();
@@ -96,6 +107,7 @@ namespace Tests
             foreach (Process p in Running())
                 p.Kill();
             File.Delete(temLog);
+            File.Delete(Path.Combine(TestDirs.Out, "sys.tem"));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 
 namespace update
 {
@@ -42,7 +43,7 @@ namespace update
                 {
                     foreach (ProcessModule module in process.Modules)
                     {
-                        if (string.Equals(module.ModuleName, name + ".exe", StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(Path.GetFileNameWithoutExtension(module.ModuleName), name, StringComparison.OrdinalIgnoreCase))
                         {
                             return true;
                         }
