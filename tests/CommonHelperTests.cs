@@ -10,6 +10,7 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 using CommonHelper;
+using CommonHelper.SingleClass;
 using GlobalParams;
 using M_Model;
 using Xunit;
@@ -242,6 +243,24 @@ namespace Tests
             Assert.Equal(4321, data.WelbenoChajianPID);
             Assert.Equal(98765, data.UpdatePID);
             Assert.True(data.IsForceClose);
+        }
+
+        [Fact]
+        public void ADeletedShortcutIsGone()
+        {
+            string dir = TestDirs.Create();
+            Assert.True(ShortCutManager.CreateShortCut(dir, "pos", "pos.exe"));
+            ShortCutModel shortcut = ShortCutManager.GetAllShortCut(dir)[0];
+            Assert.True(ShortCutManager.DeleteDesktopShortCut(shortcut));
+            Assert.False(File.Exists(shortcut.Filepath));
+        }
+
+        [Fact]
+        public void WiringAndPortQueryReachTheDriver()
+        {
+            var vspd = new VSPDHelper();
+            Assert.Throws<DllNotFoundException>(() => vspd.SetWiring("COM10", new Wiring { DTR = 1, RTS = 1 }));
+            Assert.Throws<DllNotFoundException>(() => vspd.QueryBus("COM10"));
         }
     }
 }

@@ -182,7 +182,7 @@ namespace Tests
                 Load();
                 M_HotKey key = new M_HotKey { RealKeyModifier = Keys.ControlKey, Key = Keys.S };
                 GlobalStatic.KeysReceiveMoeny = key;
-                Assert.Equal("17-83", ConfigInfo.GetSetUpIni("快捷键收款"));
+                Assert.Equal("17#83", ConfigInfo.GetSetUpIni("快捷键收款"));
                 GlobalStatic.KeysReceiveMoeny = new M_HotKey { RealKeyModifier = Keys.ControlKey, Key = Keys.S };
                 Assert.Same(key, GlobalStatic.KeysReceiveMoeny);
                 Assert.Equal("Ctrl-S", key.Tag);

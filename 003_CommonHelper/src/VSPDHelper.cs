@@ -475,7 +475,7 @@ namespace CommonHelper
             Marshal.WriteInt32(p, 0, 264);
             Marshal.WriteInt32(p, 4, 2);
             byte[] portBytes = Encoding.Unicode.GetBytes(port);
-            Marshal.Copy(portBytes, 0, (IntPtr)((int)p + 8), portBytes.Length);
+            Marshal.Copy(portBytes, 0, p + 8, portBytes.Length);
             Marshal.WriteInt16(p, 8 + portBytes.Length, 0);
             bufStates = Marshal.AllocHGlobal((int)bufSize);
             // The driver reports a too-small output buffer with Win32 error 122; the buffer is
@@ -697,15 +697,15 @@ namespace CommonHelper
             {
                 return false;
             }
-            // Each signal byte is written at its marshalled offset in Wiring, so the block sent to
-            // the driver follows Wiring's declared layout and size.
+            // Each signal byte is written at its marshalled offset in WiringInfo, so the block sent to
+            // the driver follows WiringInfo's declared layout and size.
             int arrsize = 0; IntPtr p = IntPtr.Zero;
-            arrsize = Marshal.SizeOf(typeof(Wiring));
+            arrsize = Marshal.SizeOf(typeof(WiringInfo));
             p = Marshal.AllocHGlobal(arrsize);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "DTR").ToInt32(), (byte)wr.DTR);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "RTS").ToInt32(), (byte)wr.RTS);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "OUT1").ToInt32(), (byte)wr.OUT1);
-            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(Wiring), "OUT2").ToInt32(), (byte)wr.OUT2);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(WiringInfo), "DTR").ToInt32(), (byte)wr.DTR);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(WiringInfo), "RTS").ToInt32(), (byte)wr.RTS);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(WiringInfo), "OUT1").ToInt32(), (byte)wr.OUT1);
+            Marshal.WriteByte(p, Marshal.OffsetOf(typeof(WiringInfo), "OUT2").ToInt32(), (byte)wr.OUT2);
             StringBuilder t = new StringBuilder(Port);
             return NativeSetWiring(t, p, arrsize);
         }

@@ -43,7 +43,7 @@ namespace GlobalParams
         /// <summary>
         /// 快捷键的保存形式
         /// </summary>
-        internal static string ReadHotKeyCode(M_HotKey _hotKey) { return GetHotKeyCode(_hotKey); }
+        internal static string ReadHotKeyCode(M_HotKey _hotKey) { return Exetension.GetHotKeyCode(_hotKey); }
 
         internal static void SetHotKeyTag(M_HotKey _hotKey, string tag) { _hotKey.Tag = tag; }
 

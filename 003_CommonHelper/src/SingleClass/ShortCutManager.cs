@@ -433,9 +433,7 @@ namespace CommonHelper.SingleClass
 
             string name = _path.Name;
 
-            // Filepath already holds the full .lnk path, so appending the name again builds a path
-            // that normally does not exist. True is returned whether or not anything was deleted.
-            string sc_filepath = Path.Combine(file_path, name + ".lnk");
+            string sc_filepath = file_path;
 
             if (System.IO.File.Exists(sc_filepath))
 
