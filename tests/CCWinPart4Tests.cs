@@ -62,6 +62,18 @@ namespace Tests
             Assert.NotEqual(drawn.GetPixel(60, 15), drawn.GetPixel(105, 15));
         }
 
+        [Fact]
+        public void SaturationTrackBarDrawsWithItsDefaultBaseColour()
+        {
+            SkinTrackBar bar = Show(new SkinTrackBar { Location = new Point(10, 10), Size = new Size(211, 30), BarStyle = HSLTrackBarStyle.Saturation });
+            Bitmap drawn = new Bitmap(bar.Width, bar.Height);
+            bar.DrawToBitmap(drawn, new Rectangle(Point.Empty, bar.Size));
+            // The track runs from grey to the default base colour, red.
+            Color start = drawn.GetPixel(12, 15), end = drawn.GetPixel(200, 15);
+            Assert.True(Math.Abs(start.R - start.B) < 30 && end.R > 200 && end.B < 60, start + " " + end);
+            Assert.Empty(uiErrors);
+        }
+
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
@@ -75,6 +87,16 @@ namespace Tests
             Pump(() => control.PointToClient(Control.MousePosition) == to);
             Xdo("mouseup 1");
             Pump(() => Control.MouseButtons == MouseButtons.None);
+        }
+
+        [Fact]
+        public void CaptureCoversTheScreenFromItsCorner()
+        {
+            FrmCapture capture = new FrmCapture();
+            capture.Show();
+            bool placed = Pump(() => capture.Visible && capture.PointToScreen(Point.Empty) == Point.Empty);
+            capture.Close();
+            Assert.True(placed);
         }
 
         [Fact]

@@ -52,6 +52,20 @@ namespace Tests
             Assert.False(shown.Visible);
         }
 
+        [Fact]
+        public void DroppedCalendarShowsTodayInItsStatusAndItsTitleArrowTurnsTheMonth()
+        {
+            SkinDateTimePicker picker = Show(new SkinDateTimePicker { Location = new Point(10, 10) });
+            Click(picker, new Point(10, 10));
+            SkinMonthCalendar shown = null;
+            Pump(() => (shown = FindCalendar(picker)) != null && shown.Visible);
+            DateTime today = DateTime.Today, next = today.AddMonths(1);
+            Assert.EndsWith("  " + today.Year + "年" + today.Month + "月" + today.Day, shown.Controls["lblStatus"].Text);
+            Control arrow = shown.Controls["lblNextMonth"];
+            Click(arrow, new Point(arrow.Width / 2, arrow.Height / 2));
+            Assert.True(Pump(() => shown.Controls["lblTitle"].Text == next.Year + "年" + next.Month + "月"));
+        }
+
         private static SkinMonthCalendar FindCalendar(SkinDateTimePicker picker)
         {
             ToolStripDropDown dropDown = (ToolStripDropDown)typeof(SkinDateTimePicker).GetField("dropDown", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);

@@ -12,8 +12,8 @@ namespace CCWin
     {
         #region 属性
 
-        private Color _InternalBorderColor;//内部边框颜色
-        private Color _InternalBackColor;//内部背景
+        private Color _InternalBorderColor = Color.FromArgb(100, 255, 255, 255);//内部边框颜色
+        private Color _InternalBackColor = Color.FromArgb(240, 240, 240);//内部背景
         private IContainer components;
 
         [DefaultValue(typeof(Color), "100, 255, 255, 255")]

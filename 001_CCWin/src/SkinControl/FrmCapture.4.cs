@@ -219,6 +219,7 @@ namespace CCWin.SkinControl
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(363, 247);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Controls.Add(this.colorValueBox);
             this.Controls.Add(this.OptionPanel);
             this.Controls.Add(this.toolPanel);

@@ -55,6 +55,7 @@ namespace CCWin.SkinControl
                 dropDown.Dispose();
             }
             SkinMonthCalendar calendar = new SkinMonthCalendar(this);
+            calendar.AutoScaleMode = AutoScaleMode.None;
             ToolStripControlHost host = new ToolStripControlHost(calendar);
             host.Margin = Padding.Empty;
             host.Padding = Padding.Empty;

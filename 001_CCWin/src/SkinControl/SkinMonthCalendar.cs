@@ -57,7 +57,7 @@ namespace CCWin.SkinControl
             dt = DateTime.Today;
             CreateSkin();
             RefreshDateTimeView(dt.Year, dt.Month);
-            lblStatus.Text = Weeks[(int)DateTime.Today.DayOfWeek] + "  " + DateTime.Today.Year + "年" + DateTime.Today.Month + "年" + DateTime.Today.Day;
+            lblStatus.Text = Weeks[(int)DateTime.Today.DayOfWeek] + "  " + DateTime.Today.Year + "年" + DateTime.Today.Month + "月" + DateTime.Today.Day;
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SkinTrackBar()
         {
+            this.m_hsl = (HSL) ConvertToHsl(this.m_baseColor);
         }
         [Description("非图片绘制时SkinTrackBar色调。"), DefaultValue(typeof(Color), "Red"), Category("Skin")]
         public Color BaseColor
