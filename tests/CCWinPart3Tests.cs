@@ -93,8 +93,8 @@ namespace Tests
             Skin_Metro f = Show(new Skin_Metro());
             // A white frame at 100 of 255 over the form's back colour, round a light grey back.
             Color frame = Color.FromArgb(185, 187, 218), back = Color.FromArgb(240, 240, 240);
-            Pump(() => Near(Screen(f.Bounds).GetPixel(7, 150), frame));
-            Bitmap shot = Screen(f.Bounds);
+            Bitmap shot = null;
+            Pump(() => Near((shot = Screen(f.Bounds)).GetPixel(7, 150), frame));
             Assert.True(Near(shot.GetPixel(7, 150), frame), shot.GetPixel(7, 150).ToString());
             Assert.True(Near(shot.GetPixel(200, 150), back), shot.GetPixel(200, 150).ToString());
         }

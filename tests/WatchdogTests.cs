@@ -13,6 +13,7 @@ namespace Tests
     {
         private readonly string temLog = Path.Combine(TestDirs.Out, "tem.log");
         private readonly string log = Path.Combine(TestDirs.Out, "update.log");
+        private readonly string sysTem = Path.Combine(TestDirs.Out, "sys.tem");
         private string watched = "";
         private Process watchdog;
 
@@ -47,7 +48,7 @@ namespace Tests
         [Fact]
         public void WatchedSysTemIsStartedOnceAndSeenRunning()
         {
-            watched = Path.Combine(TestDirs.Out, "sys.tem");
+            watched = sysTem;
             File.Copy(Path.Combine(TestDirs.Out, "OskKeyboard.exe"), watched, true);
             watchdog = Start();
             Assert.True(Poll(() => Log().Contains("慢病启动-完成") && Running().Length == 1));
@@ -107,7 +108,7 @@ namespace Tests
             foreach (Process p in Running())
                 p.Kill();
             File.Delete(temLog);
-            File.Delete(Path.Combine(TestDirs.Out, "sys.tem"));
+            File.Delete(sysTem);
         }
     }
 }

@@ -431,8 +431,6 @@ namespace CommonHelper.SingleClass
 
             string file_path = _path.Filepath;
 
-            string name = _path.Name;
-
             string sc_filepath = file_path;
 
             if (System.IO.File.Exists(sc_filepath))
