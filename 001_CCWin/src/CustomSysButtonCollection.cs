@@ -204,7 +204,10 @@ namespace CCWin
                 throw new System.ArgumentNullException("CopyTo field is null，复制到字段为Null");
             }
 
-            ((System.Array)this.buttons).CopyTo((System.Array)array, index);
+            if (this.buttons != null)
+            {
+                System.Array.Copy((System.Array)this.buttons, 0, array, index, this.count);
+            }
         }
 
         public CmSysButton this[int index]
