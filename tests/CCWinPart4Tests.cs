@@ -212,6 +212,13 @@ namespace Tests
             Xdo($"mousemove {p.X} {p.Y} click 4");
             Assert.True(Pump(() => viewer.BackgroundImage.Width == 770));
             Assert.Equal("110%", Field<SkinButton>(viewer, "btnClosePage").Text);
+
+            // A viewer given no list shows the image it is given and closes.
+            FrmPrintscreen single = new FrmPrintscreen(null, 0) { BackgroundImage = blue };
+            single.Show();
+            single.Close();
+            Assert.True(single.IsDisposed);
+            Assert.Empty(uiErrors);
         }
     }
 }

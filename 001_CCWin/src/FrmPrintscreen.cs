@@ -220,6 +220,7 @@ namespace CCWin
         {
             // Wraps around, so the first picture goes back to the last one.
             _Index = _Index == 0 ? _ListImg.Count - 1 : _Index - 1;
+            btnClosePage.Text = "100%";
 
             this.myImg = this.BackgroundImage = _ListImg[_Index];
         }
@@ -233,6 +234,7 @@ namespace CCWin
         {
             // Wraps around, so the last picture goes on to the first one.
             _Index = _Index == _ListImg.Count - 1 ? 0 : _Index + 1;
+            btnClosePage.Text = "100%";
             this.myImg = this.BackgroundImage = _ListImg[_Index];
         }
 
@@ -368,7 +370,8 @@ namespace CCWin
         protected override void OnClosing(CancelEventArgs e)
         {
             // Clears the caller's own list. After this, ListImg and Index lookups cannot succeed.
-            this._ListImg.Clear();
+            if (this._ListImg != null)
+                this._ListImg.Clear();
             this._ListImg = null;
             base.OnClosing(e);
         }
