@@ -17,12 +17,16 @@ namespace CCWin.SkinClass
             public int Mask;
             public int Item;
             public int SubItem;
+            public int State;
+            public int StateMask;
             public IntPtr TextBuffer;
             public int TextMax;
         }
         private int m = 1;
         [DllImport("user32.DLL", EntryPoint = "SendMessage")]
         private static extern int SendMessage(IntPtr hWnd, uint msg, int wParam, int lParam);
+        [DllImport("user32.DLL", EntryPoint = "SendMessage")]
+        private static extern int SendMessage(IntPtr hWnd, uint msg, int wParam, IntPtr lParam);
         [DllImport("user32.DLL", EntryPoint = "FindWindow")]
         private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
         [DllImport("user32.DLL", EntryPoint = "FindWindowEx")]
@@ -86,7 +90,7 @@ namespace CCWin.SkinClass
         {
             // 4112 asks the list view for the item's position and writes a POINT to pointBuffer,
             // which must live in the list view's process.
-            return SendMessage(listHandle, 4112u, index, pointBuffer.ToInt32()) != 0;
+            return SendMessage(listHandle, 4112u, index, pointBuffer) != 0;
         }
         public string GetSysVer()
         {
@@ -138,14 +142,18 @@ namespace CCWin.SkinClass
                     // The text area starts right after the item record in the same remote block,
                     // so one 4096-byte allocation holds both the record and the 256-byte text
                     // buffer.
-                    lvitem[0].TextBuffer = (IntPtr)((int)buffer + Marshal.SizeOf(typeof(ListItemBuffer)));
+                    lvitem[0].TextBuffer = (IntPtr)(buffer.ToInt64() + Marshal.SizeOf(typeof(ListItemBuffer)));
                     uint lpNumberOfBytesWritten = 0u;
+                    GCHandle lvitemHandle = GCHandle.Alloc(lvitem, GCHandleType.Pinned);
+                    GCHandle arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     WriteProcessMemory(hProcess, buffer, Marshal.UnsafeAddrOfPinnedArrayElement(lvitem, 0), Marshal.SizeOf(typeof(ListItemBuffer)), ref lpNumberOfBytesWritten);
                     // Sent as the Unicode get-item-text message; the shell writes the name into
                     // the remote text area, so both buffers must be in the shell's memory, not
                     // ours.
-                    SendMessage(ptr2, 4171u, i, buffer.ToInt32());
-                    ReadProcessMemory(hProcess, (IntPtr)((int)buffer + Marshal.SizeOf(typeof(ListItemBuffer))), Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), array.Length, ref lpNumberOfBytesWritten);
+                    SendMessage(ptr2, 4171u, i, buffer);
+                    ReadProcessMemory(hProcess, (IntPtr)(buffer.ToInt64() + Marshal.SizeOf(typeof(ListItemBuffer))), Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), array.Length, ref lpNumberOfBytesWritten);
+                    lvitemHandle.Free();
+                    arrayHandle.Free();
                     // The full 256 bytes are always read, so this yields up to 128 UTF-16
                     // characters; TrimEnd with a single default char strips the trailing '\0'
                     // padding.
@@ -201,11 +209,15 @@ namespace CCWin.SkinClass
                     lvitem[0].Item = i;
                     lvitem[0].SubItem = 0;
                     lvitem[0].TextMax = array.Length;
-                    lvitem[0].TextBuffer = (IntPtr)((int)buffer + Marshal.SizeOf(typeof(ListItemBuffer)));
+                    lvitem[0].TextBuffer = (IntPtr)(buffer.ToInt64() + Marshal.SizeOf(typeof(ListItemBuffer)));
                     uint lpNumberOfBytesWritten = 0u;
+                    GCHandle lvitemHandle = GCHandle.Alloc(lvitem, GCHandleType.Pinned);
+                    GCHandle arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     WriteProcessMemory(hProcess, buffer, Marshal.UnsafeAddrOfPinnedArrayElement(lvitem, 0), Marshal.SizeOf(typeof(ListItemBuffer)), ref lpNumberOfBytesWritten);
-                    SendMessage(ptr, 4171u, i, buffer.ToInt32());
-                    ReadProcessMemory(hProcess, (IntPtr)((int)buffer + Marshal.SizeOf(typeof(ListItemBuffer))), Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), array.Length, ref lpNumberOfBytesWritten);
+                    SendMessage(ptr, 4171u, i, buffer);
+                    ReadProcessMemory(hProcess, (IntPtr)(buffer.ToInt64() + Marshal.SizeOf(typeof(ListItemBuffer))), Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), array.Length, ref lpNumberOfBytesWritten);
+                    lvitemHandle.Free();
+                    arrayHandle.Free();
                     string text = Encoding.Unicode.GetString(array, 0, (int)lpNumberOfBytesWritten).TrimEnd(new char[1]);
                     if (text == icoName)
                     {
@@ -214,7 +226,9 @@ namespace CCWin.SkinClass
                         this.GetItemPosition(ptr, i, buffer);
                         // Only a match writes point, so the last icon with this name wins; with no
                         // match the result stays (0, 0).
+                        GCHandle pointHandle = GCHandle.Alloc(point, GCHandleType.Pinned);
                         ReadProcessMemory(hProcess, buffer, Marshal.UnsafeAddrOfPinnedArrayElement(point, 0), Marshal.SizeOf(typeof(Point)), ref lpNumberOfBytesWritten);
+                        pointHandle.Free();
 
                     }
                 }
