@@ -41,10 +41,12 @@ namespace CCWin.SkinControl
             instance.BackColor = p.BackColor;
             instance.Dock = p.Dock;
             instance.Enabled = p.Enabled;
-            instance.ImageIndex = p.ImageIndex;
             // ImageIndex and ImageKey exclude each other in Windows Forms: setting one clears the
-            // other. Only the image selection assigned last survives.
-            instance.ImageKey = p.ImageKey;
+            // other. Only the selection the template actually uses is assigned.
+            if (string.IsNullOrEmpty(p.ImageKey))
+                instance.ImageIndex = p.ImageIndex;
+            else
+                instance.ImageKey = p.ImageKey;
             instance.Location = p.Location;
             instance.MaximumSize = p.MaximumSize;
             instance.MinimumSize = p.MinimumSize;
