@@ -167,6 +167,8 @@ namespace CCWin.SkinControl
                 // so the base image is taken again from the new area.
                 this.CurrentImage.Dispose();
                 this.CurrentImage = (Bitmap)GetResultBitmap(this.ImageBox);
+                this.Overlay = new Bitmap(this.CurrentImage.Width, this.CurrentImage.Height);
+                this.Snapshots.Clear();
             }
             if (!this.isDragging)
             {
