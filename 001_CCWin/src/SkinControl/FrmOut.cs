@@ -106,11 +106,12 @@ namespace CCWin.SkinControl
 		/// <param name="e"></param>
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
-			// The checks below are independent ifs, so one click can close the form and still run
-			// a save whose hotspot was hovered.
-			if (e.Button == MouseButtons.Right)
+			// A right click outside the corner button closes the form and returns at once, so no
+			// save runs after the source image is disposed.
+			if (e.Button == MouseButtons.Right && !this.isOverMenuButton)
 			{
 				this.Close();
+				return;
 			}
 			// Top-right 20×20 corner acts as a close button for a left click; the same area
 			// attaches the context menu while hovered.
@@ -617,18 +618,18 @@ namespace CCWin.SkinControl
 							g.DrawImage(this.sourceImage, 0, 0, this.Width - 2, this.Height - 2);
 						}
 					}
-					// Only filter indices 1 and 2 write a file; any other index leaves the chosen
-					// file unwritten.
+					// Filter index 1 writes JPEG; index 2 and any other index write Bitmap.
 					switch (_fileDialog.FilterIndex)
 					{
-						case 1://Bmp 文件
-							{
-								_bitmap.Save(_fileDialog.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
-								break;
-							}
-						case 2://jpg 文件
+						case 1://jpg 文件
 							{
 								_bitmap.Save(_fileDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+								break;
+							}
+						case 2://Bmp 文件
+						default:
+							{
+								_bitmap.Save(_fileDialog.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 								break;
 							}
 					}
