@@ -172,7 +172,7 @@ namespace CCWin.SkinControl
                 {
                     playingGif = ImageAnimator.CanAnimate(this.image);
                 }
-                Invalidate(this.GetScaledImageBounds());
+                Invalidate();
                 // Animation is not started in the designer; the first frame is still drawn.
                 if (!DesignMode)
                 {
