@@ -167,7 +167,8 @@ namespace CCWin.SkinControl
             int height = YAxis ? srcImg.Height / FrameNumber : srcImg.Height;
 
             //取出单帧，放到小画布再画到控件
-            Bitmap oneFBitmap = new Bitmap(width, height);
+            using (Bitmap oneFBitmap = new Bitmap(Stretch ? Math.Max(1, Width) : width, Stretch ? Math.Max(1, Height) : height))
+            {
 
             // Until the first frame timer tick sets m_endAnimator, the first frame is drawn no
             // matter what OneFrame holds, and it is never cleared afterwards.
@@ -217,6 +218,7 @@ namespace CCWin.SkinControl
 
                 //画图
                 g.DrawImage(oneFBitmap, 0, 0);
+            }
             }
         }
 
