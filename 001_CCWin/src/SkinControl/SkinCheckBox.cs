@@ -483,8 +483,8 @@ namespace CCWin.SkinControl
                 {
                     // The glow image is scaled into the full caption rectangle, so TextAlign does
                     // not apply on this path.
-                    Image img2 = SkinTools.ImageLightEffect(this.Text, this.Font, textColor, LightEffectBack, LightEffectWidth);
-                    g.DrawImage(img2, rect2);
+                    using (Image img2 = SkinTools.ImageLightEffect(this.Text, this.Font, textColor, LightEffectBack, LightEffectWidth))
+                        g.DrawImage(img2, rect2);
                 }
             }
             else
