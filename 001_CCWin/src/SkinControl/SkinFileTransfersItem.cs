@@ -1287,8 +1287,10 @@ namespace CCWin.SkinControl
         {
             // The System.Threading.Timer callback runs on a thread-pool thread. BeginInvoke moves
             // the repaint onto the UI thread without blocking the timer. It needs the window
-            // handle to exist, so the timer should only be armed once the control has been
-            // created.
+            // handle to exist, so ticks that arrive before the handle is created, or after it is
+            // gone, are skipped.
+            if (!this.IsHandleCreated)
+                return;
             BeginInvoke(new MethodInvoker(XTimeTimer2));
         }
 
