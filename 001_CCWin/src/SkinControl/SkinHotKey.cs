@@ -145,6 +145,18 @@ namespace CCWin.SkinControl
             // afterwards only registers on the Key assignment.
             if (_key ==0)
             {
+                if (_Registered)
+                {
+                    unRegKey();
+                }
+                if (gCHandle.IsAllocated)
+                {
+                    if (hkWindow != null)
+                    {
+                        hkWindow.DestroyHandle();
+                    }
+                    gCHandle.Free();
+                }
                 return;
             }
             // In the designer no hot key or window is created, so design-time edits never grab
