@@ -667,10 +667,12 @@ namespace CCWin.SkinControl
             {
                 // The image is scaled to the control size before it shapes the region, so the
                 // region's outline matches the stretched image drawn just below.
-                Bitmap Back_Pic = new Bitmap(Back, this.Size);
-                if (Create)
+                using (Bitmap Back_Pic = new Bitmap(Back, this.Size))
                 {
-                    SetRegion(Back_Pic);
+                    if (Create)
+                    {
+                        SetRegion(Back_Pic);
+                    }
                 }
                 gs.DrawImage(Back, Bar);
             }
@@ -689,9 +691,9 @@ namespace CCWin.SkinControl
             if (glassFlag)
             {
                 #region 绘制进度
-                // The fill width is Value divided by (Maximum - Minimum), times the inner width.
+                // The fill width is (Value - Minimum) divided by (Maximum - Minimum), times the inner width.
                 // For example, Value 50, range 0..100 and an inner width of 198 gives 99 pixels.
-                BarRect.Width = (int)((double)this.Value / (double)(this.Maximum - this.Minimum) * BarRect.Width);
+                BarRect.Width = (int)((double)(this.Value - this.Minimum) / (double)(this.Maximum - this.Minimum) * BarRect.Width);
                 if (BarBack == null)
                 {
                     // The fill is drawn one pixel shorter than the inner rectangle.
@@ -725,7 +727,7 @@ namespace CCWin.SkinControl
                 // format string falls through to the Proportion branch, which only draws when
                 // TextFormat is Proportion.
                 if (!string.IsNullOrEmpty(this._formatString) && TextFormat == TxtFormat.Percentage)
-                    TextRenderer.DrawText(gs, string.Format(this._formatString, (double)this.Value / ((double)(this.Maximum - this.Minimum))),
+                    TextRenderer.DrawText(gs, string.Format(this._formatString, (double)(this.Value - this.Minimum) / ((double)(this.Maximum - this.Minimum))),
                         this.Font, Bar, this.ForeColor, TextFormatFlags.HorizontalCenter
                         | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter
                         | TextFormatFlags.WordEllipsis);
