@@ -156,12 +156,6 @@ namespace CCWin.SkinControl
                 width = CtlSize.Width - XTheme.InnerPaddingWidth * 2;
                 // The trailing track ends MiddleButtonOutterSpace1 before the far button.
                 height = rightBounds.Top - y - XTheme.MiddleButtonOutterSpace1;
-                if (!XTheme.ShowSideButtons)
-                {
-                    // Without side buttons the far button has zero size, and SideButtonLength is
-                    // added back here.
-                    height += XTheme.SideButtonLength;
-                }
             }
             else
             {
@@ -169,10 +163,6 @@ namespace CCWin.SkinControl
                 x = middleBounds.Right;
                 height = CtlSize.Height - XTheme.InnerPaddingWidth * 2;
                 width = rightBounds.Left - x - XTheme.MiddleButtonOutterSpace1;
-                if (!XTheme.ShowSideButtons)
-                {
-                    width += XTheme.SideButtonLength;
-                }
             }
             return new Rectangle(x, y, width, height);
         }
