@@ -151,6 +151,16 @@ namespace Tests
                 Pump(() => uiErrors.Count > 0);
                 Assert.Contains(uiErrors, e => e is EntryPointNotFoundException && e.StackTrace.Contains("SkinForm.SetBits"));
             }
+
+            // Without a back image (the default) it shows unshaped, over a layer that draws nothing.
+            CCWin.SkinMain plain = new CCWin.SkinMain { Size = new Size(100, 80), Special = false };
+            plain.Show();
+            using (plain.skin)
+            using (plain)
+            {
+                Assert.IsType<CCWin.SkinForm>(plain.Owner);
+                Assert.Null(plain.Region);
+            }
         }
 
         [Fact]

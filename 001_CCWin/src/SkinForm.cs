@@ -21,7 +21,7 @@ namespace CCWin
             this.Text = main.Text;
             this.Location = main.Location;
             this.Size = main.Size;
-            this.BackgroundImage = main.TrankBack();
+            this.BackgroundImage = main.SkinBack != null ? main.TrankBack() : null;
             // SkinMain stays above its owner, and its fading close ends by closing this owner.
             main.Owner = this;
         }

@@ -91,7 +91,7 @@ namespace CCWin
                     }
                     if (skin != null)
                     {
-                        skin.BackgroundImage = TrankBack();
+                        skin.BackgroundImage = value != null ? TrankBack() : null;
                         skin.SetBits();
                     }
                     this.Invalidate();
@@ -276,7 +276,10 @@ namespace CCWin
                     }
                     // Region and companion form are built only once, when skin is still null;
                     // later visibility changes are passed on to skin.
-                    SkinTools.CreateControlRegion(this, TrankBack(), 255);
+                    if (SkinBack != null)
+                    {
+                        SkinTools.CreateControlRegion(this, TrankBack(), 255);
+                    }
                     // _loaded gates region rebuilding in SkinBack and OnSizeChanged until the form
                     // has been shown once.
                     _loaded = true;
