@@ -210,7 +210,7 @@ namespace CCWin
             get { return opacity; }
             set
             {
-                if (value < 0 && value > 1)
+                if (value < 0 || value > 1)
                 {
                     throw new ArgumentOutOfRangeException("值应该大于等于0");
                 }
