@@ -359,6 +359,8 @@ namespace CCWin
                 }
                 else if (TalteNiaMain1.IsShadowStraight)
                 {
+                    graphics.Dispose();
+                    bitmap.Dispose();
                     bitmap = GetStraightBitMap();
                 }
                 else
@@ -412,6 +414,8 @@ namespace CCWin
                 }
                 NativeMethods.ReleaseDC(IntPtr.Zero, dc1); //屏幕DC
                 NativeMethods.DeleteDC(dc2); //删除用于本次操作的临时DC
+                graphics.Dispose();
+                bitmap.Dispose();
             }
         }
 
