@@ -753,31 +753,31 @@ namespace CommonHelper
                 return false;
             }
 
-            // Empty entries are removed, so "1..2.3.4" counts as four parts and passes.
-            ips = str.Split(new string[] { "." },StringSplitOptions.RemoveEmptyEntries);
+            // Empty entries are kept, so "1..2.3.4" counts as five parts and fails.
+            ips = str.Split(new string[] { "." },StringSplitOptions.None);
             if (ips.Length != 4)
             {
                 return false;
             }
 
-            // The first octet must be 1..255, the others 0..255. Non-numeric parts become 0
-            // through ToInt, so "a.1.1.1" fails but "1.a.1.1" passes.
+            // The first octet must be 1..255, the others 0..255. Non-numeric or empty parts
+            // become -1 through ToInt, so "a.1.1.1" and "1.a.1.1" both fail.
             if (ToInt(ips[0]) <= 0 || ToInt(ips[0]) > 255)
             {
                 return false;
             }
 
-            if (ToInt(ips[1]) < 0 || ToInt(ips[1]) > 255)
+            if (ToInt(ips[1], -1) < 0 || ToInt(ips[1], -1) > 255)
             {
                 return false;
             }
 
-            if (ToInt(ips[2]) < 0 || ToInt(ips[2]) > 255)
+            if (ToInt(ips[2], -1) < 0 || ToInt(ips[2], -1) > 255)
             {
                 return false;
             }
 
-            if (ToInt(ips[3]) < 0 || ToInt(ips[3]) > 255)
+            if (ToInt(ips[3], -1) < 0 || ToInt(ips[3], -1) > 255)
             {
                 return false;
             }
