@@ -188,7 +188,13 @@ namespace CommonHelper
             IntPtr hdc = WinAPI.GetDC(IntPtr.Zero);
             // The clip region limits the inversion to the region's exact shape, such as a hollow
             // frame, and not just its bounding box.
-            WinAPI.SelectClipRgn(hdc, region.GetHrgn(Graphics.FromHdc(hdc)));
+            IntPtr hrgn;
+            using (Graphics graphics = Graphics.FromHdc(hdc))
+            {
+                hrgn = region.GetHrgn(graphics);
+            }
+            WinAPI.SelectClipRgn(hdc, hrgn);
+            region.ReleaseHrgn(hrgn);
             WinAPI.RECT clipBox = new WinAPI.RECT();
             WinAPI.GetClipBox(hdc, ref clipBox);
             IntPtr oldBrush = WinAPI.SelectObject(hdc, HighlightBrush);
