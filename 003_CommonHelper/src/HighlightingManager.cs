@@ -22,10 +22,10 @@ namespace CommonHelper
             {
                 if (_SelectionMode != value)
                 {
-                    _SelectionMode = value;
                     // Setting Empty takes off any frame drawn under the old mode's rules before
                     // the new mode is used.
                     this.Target = Rectangle.Empty;
+                    _SelectionMode = value;
                 }
             }
         }
@@ -138,6 +138,7 @@ namespace CommonHelper
             if (_Target != Rectangle.Empty)
             {
                 GdiHelper.DrawRegion(_Target, SelectHandle);
+                _Count++;
             }
             else
             {
