@@ -118,6 +118,7 @@ namespace Tests
                 var http = new HttpTransferData();
                 Assert.False(http.DownloadFile(url + "/missing", Path.Combine(dir, "m.txt")));
                 Assert.Equal("", http.GetData(url + "/missing", null, out bool ok));
+                Assert.False(ok);
                 Assert.Equal("", HttpTransferData.HttpPostRaw(url + "/missing", "{}"));
             }
         }

@@ -208,7 +208,7 @@ namespace CommonHelper
         }
         /// <summary>
         /// A non-null dc, even an empty one, sends a form POST; a null dc sends a GET. result is
-        /// always left true, so callers have to treat an empty return as the failure signal.
+        /// set to false when the request fails.
         /// </summary>
         public string GetData(string url, Dictionary<string, string> dc, out bool result)
         {
@@ -275,8 +275,9 @@ namespace CommonHelper
             catch (Exception ex)
             {
                 LogFileHelper.LoggerManagerHelp.AddInfo("get请求有问题  " + url + "道", ex);
-                // Failure returns an empty string, which callers cannot tell apart from a
-                // successful empty response.
+                // Failure returns an empty string with result set to false, so callers can tell it
+                // apart from a successful empty response.
+                result = false;
                 return "";
             }
 
