@@ -277,7 +277,7 @@ namespace CommonHelper
                         {
                             // Only TotalPhysicalMemory is read, and the break stops the scan once
                             // it is found. The value is formatted with up to three decimals.
-                            memory += " 总内存:" + (Exetension.ToDecimal(value) / 1024 / 1024).ToString("0.###") + "GB";
+                            memory += " 总内存:" + (Exetension.ToDecimal(value) / 1024 / 1024 / 1024).ToString("0.###") + "GB";
                             break;
                         }
                     }
