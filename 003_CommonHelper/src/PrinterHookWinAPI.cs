@@ -142,15 +142,15 @@ namespace CommonHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static System.Collections.Generic.List<byte> Unescape(System.Collections.Generic.List<byte> dat)
         {
-            byte[] hexChars = Encoding.ASCII.GetBytes("0123456789abcdef");
+            byte[] hexChars = Encoding.ASCII.GetBytes("0123456789abcdefABCDEF");
             // Stops three bytes short of the end so i + 3 is always a valid index. An escape in
             // the last four bytes is still handled.
             for (int i = 0; i < dat.Count - 3; i++)
             {
                 if (dat[i] == '\\' && (dat[i + 1] == 'x' || dat[i + 1] == 'X'))
                 {
-                    // Only lowercase hex digits are accepted here, so "\x4f" converts while "\x4F"
-                    // is left as four literal bytes.
+                    // Lowercase and uppercase hex digits are accepted here, so both "\x4f" and
+                    // "\x4F" convert.
                     if (Array.IndexOf(hexChars, dat[i + 2]) >= 0 && Array.IndexOf(hexChars, dat[i + 3]) >= 0)
                     {
                         var hex = Encoding.ASCII.GetString(dat.ToArray(), i + 2, 2);
