@@ -46,27 +46,24 @@ namespace CommonHelper.SingleClass
             {
                 string[] v1 = ver1.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                 v2 = ver2.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
-                // Only as many parts as ver2 has are compared, so extra parts in ver1 never count:
-                // "1.2.1" vs "1.2" gives false.
-                for (; n < v2.Length; n++)
+                // As many parts as the longer version has are compared, so "1.2.1" vs "1.2" gives true.
+                for (; n < Math.Max(v1.Length, v2.Length); n++)
                 {
-                    // Positions past the end of ver1 are skipped rather than treated as 0, so
-                    // "1.2" vs "1.2.5" also gives false.
-                    if (v1.Length > n)
+                    // Positions past the end of either version are treated as 0, so
+                    // "1.2" vs "1.2.5" gives false. Missing or non-numeric parts on either side
+                    // read as 0 through ToInt, so "1.x" compares like "1.0".
+                    int p1 = v1.Length > n ? ToInt(v1[n]) : 0;
+                    int p2 = v2.Length > n ? ToInt(v2[n]) : 0;
+                    if (p2 > p1)
                     {
-                        // Missing or non-numeric parts on either side read as 0 through ToInt, so
-                        // "1.x" compares like "1.0".
-                        if (ToInt(v2[n]) > ToInt(v1[n]))
-                        {
-                            break;
-                        }
-                        // The first differing part decides; "1.10" vs "1.9" gives true because 10
-                        // > 9 as numbers, not as text.
-                        if (ToInt(v2[n]) < ToInt(v1[n]))
-                        {
-                            isNew = true;
-                            break;
-                        }
+                        break;
+                    }
+                    // The first differing part decides; "1.10" vs "1.9" gives true because 10
+                    // > 9 as numbers, not as text.
+                    if (p2 < p1)
+                    {
+                        isNew = true;
+                        break;
                     }
                 }
             }

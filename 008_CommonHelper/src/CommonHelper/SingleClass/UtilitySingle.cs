@@ -32,20 +32,19 @@ namespace CommonHelper.SingleClass
                 string[] vers = ver1.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                 string[] vers2 = ver2.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
 
-                for (int i = 0; i < vers2.Length; i++)
+                for (int i = 0; i < Math.Max(vers.Length, vers2.Length); i++)
                 {
-                    // When ver1 has fewer parts than ver2, the extra parts of ver2 are skipped.
-                    if (vers.Length > i)
+                    // Positions past the end of either version are treated as 0.
+                    int part = vers.Length > i ? ToInt(vers[i], 0) : 0;
+                    int part2 = vers2.Length > i ? ToInt(vers2[i], 0) : 0;
+                    if (part2 > part)
                     {
-                        if (ToInt(vers2[i], 0) > ToInt(vers[i], 0))
-                        {
-                            break;
-                        }
-                        if (ToInt(vers2[i], 0) < ToInt(vers[i], 0))
-                        {
-                            result = true;
-                            break;
-                        }
+                        break;
+                    }
+                    if (part2 < part)
+                    {
+                        result = true;
+                        break;
                     }
                 }
             }
