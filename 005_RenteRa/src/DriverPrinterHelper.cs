@@ -46,6 +46,7 @@ namespace RenteRa
             try
             {
                 string defaultPrinterName = string.Empty;
+                bool printerStatusOk = false;
                 ManagementScope oMS = new ManagementScope();
                 oMS.Connect();
                 ObjectQuery oQuery = new ObjectQuery("select * from Win32_Printer ");
@@ -59,11 +60,14 @@ namespace RenteRa
                         continue;
                     }
                     defaultPrinterName = oItem["Name"].ToString().ToLower();
+                    // Many drivers report the status as "Unknown" while ready, so only an error
+                    // status or offline work counts as not online.
+                    printerStatusOk = !oItem["Status"].ToStringNew().Trim().ToLower().Equals("error") && !Convert.ToBoolean(oItem["WorkOffline"]);
                     break;
                 }
                 if (false == string.IsNullOrWhiteSpace(defaultPrinterName))
                 {
-                    PrinterIsOnline = !defaultPrinterName.Equals("ready");
+                    PrinterIsOnline = printerStatusOk;
                 }
             }
             catch (Exception ex)
