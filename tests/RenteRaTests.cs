@@ -166,6 +166,8 @@ namespace Tests
                     print = false;
                 };
                 Assert.True(relay.Start());
+                relay.Stop();
+                Assert.True(relay.Start());
                 try
                 {
                     using (SerialPort tillPort = till.OpenB())

@@ -72,7 +72,7 @@ namespace RenteRa
         {
             SizeOfReadBuffer = 1 * 1000;
 
-            // One token source serves the whole instance, and every task started by Start uses it.
+            // A token source is created here; Start replaces it once it has been cancelled.
             if (cancelTokenSource == null)
             {
                 cancelTokenSource = new CancellationTokenSource();
@@ -151,6 +151,10 @@ namespace RenteRa
                     serialPort.Open();
 
                     //指令读写
+                    if (cancelTokenSource == null || cancelTokenSource.IsCancellationRequested)
+                    {
+                        cancelTokenSource = new CancellationTokenSource();
+                    }
                     serialPort_task = new Task(() => { ReadPrintState(serialPort, cancelTokenSource.Token); }, cancelTokenSource.Token);
                     serialPort_task.Start();
                     isStart = true;
@@ -211,9 +215,9 @@ namespace RenteRa
             {
                 try
                 {
-                    // Cancellation is checked only at the start of each pass. After Stop cancels,
-                    // the loop may still finish a read and the following sleep of about one second
-                    // before it notices.
+                    // Cancellation is checked at the start of each pass. After Stop cancels,
+                    // the loop may still finish a read in progress; the pause between polls
+                    // ends as soon as cancellation is requested.
                     if (cancelToken.IsCancellationRequested)
                     {
                         o.Close();
@@ -247,7 +251,7 @@ namespace RenteRa
                 catch (Exception)
                 {
                 }
-                System.Threading.Thread.Sleep(SizeOfReadBuffer);
+                cancelToken.WaitHandle.WaitOne(SizeOfReadBuffer);
             }
         }
 
@@ -305,8 +309,8 @@ namespace RenteRa
                             isSucess = true;
                             break;
                         }
-                        // Only the Canceled and Faulted states count as a successful stop here.
-                        if (serialPort_task.Status == TaskStatus.Canceled || serialPort_task.Status == TaskStatus.Faulted)
+                        // Only the Canceled, Faulted and RanToCompletion states count as a successful stop here.
+                        if (serialPort_task.Status == TaskStatus.Canceled || serialPort_task.Status == TaskStatus.Faulted || serialPort_task.Status == TaskStatus.RanToCompletion)
                         {
                             isSucess = true;
                             break;
