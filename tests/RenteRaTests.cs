@@ -56,6 +56,12 @@ namespace Tests
             var unreachable = new NetPrinterHelper { Model = model };
             Assert.Throws<SocketException>(() => unreachable.Open());
             Assert.False(unreachable.Print(new byte[] { 0x1B, 0x40 }));
+            // Once the printer is back, the next Open connects.
+            listener = new TcpListener(IPAddress.Loopback, model.RemotePort);
+            listener.Start();
+            Assert.True(unreachable.Open());
+            unreachable.Close();
+            listener.Stop();
         }
 
         [Fact]

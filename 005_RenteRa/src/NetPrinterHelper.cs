@@ -32,7 +32,16 @@ namespace RenteRa
                 Client_socket = new Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
                 // IPAddress.Parse throws on an empty or malformed IP, so a model that still has
                 // its empty default cannot connect.
-                this.Client_socket.Connect(IPAddress.Parse(_cWelbenoNetPrinter.IP), _cWelbenoNetPrinter.RemotePort);
+                try
+                {
+                    this.Client_socket.Connect(IPAddress.Parse(_cWelbenoNetPrinter.IP), _cWelbenoNetPrinter.RemotePort);
+                }
+                catch
+                {
+                    Client_socket.Close();
+                    Client_socket = null;
+                    throw;
+                }
             }
             return Client_socket;
 
@@ -56,7 +65,7 @@ namespace RenteRa
 
         /// <summary>
         /// Tries one send; on failure drops the socket, reconnects and sends once more. The result
-        /// of the second send is ignored, so true means only that nothing threw.
+        /// of the second send is returned when a retry was needed.
         /// </summary>
         public bool Print(byte[] data)
         {
@@ -74,9 +83,9 @@ namespace RenteRa
                     }
                     Client_socket = null;
                     Client_socket = _finishClientSocket();
-                    PrintNew(data);
+                    isSucess = PrintNew(data);
                 }
-                return true;
+                return isSucess;
             }
             catch (Exception ex)
             {
