@@ -29,6 +29,8 @@ namespace Tests
                 .Concat(Encoding.UTF8.GetBytes("Thanks\n")).ToArray();
             Assert.Equal(expected, PrinterContent.GetByte(Receipt, Encoding.UTF8));
             Assert.Equal(Encoding.UTF8.GetBytes("A\tB"), PrinterContent.GetByte("A\\tB", Encoding.UTF8));
+            // A lone barcode tag holds no code: the text around it still prints.
+            Assert.Equal(Encoding.UTF8.GetBytes("AB"), PrinterContent.GetByte("A[f:!][b:EAN13,h]B", Encoding.UTF8));
         }
 
         [Fact]

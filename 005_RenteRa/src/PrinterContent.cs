@@ -40,13 +40,13 @@ namespace RenteRa
                 // The 15 skips a fixed-length tag such as "[f:d:1,y:2,w:12" counted from the start
                 // of "[f:d:". The QR content runs up to the last "[f:d:", so with one tag that
                 // ends it.
-                QR_Code_content = _content.Substring(QR_Code_Start + 15, QR_Code_End - QR_Code_Start - 15);
+                QR_Code_content = _content.Substring(Math.Min(QR_Code_Start + 15, _content.Length), Math.Max(0, QR_Code_End - QR_Code_Start - 15));
                 if (Bar_Code_Start >= 0)
                 {
                     // The 16 skips "[f:!]" and the next 11 characters. The offsets assume the tags
                     // appear in the layout of the sample page.
-                    Bar_Code_Content = _content.Substring(Bar_Code_Start + 16, Bar_Code_End - Bar_Code_Start - 16);
-                    right = _content.Substring(Bar_Code_End + 16);
+                    Bar_Code_Content = _content.Substring(Math.Min(Bar_Code_Start + 16, _content.Length), Math.Max(0, Bar_Code_End - Bar_Code_Start - 16));
+                    right = _content.Substring(Math.Min(Bar_Code_End + 16, _content.Length));
                 }
                 else
                 {
@@ -60,8 +60,8 @@ namespace RenteRa
                 if (Bar_Code_Start >= 0)
                 {
                     left = _content.Substring(0, Bar_Code_Start);
-                    Bar_Code_Content = _content.Substring(Bar_Code_Start + 16, Bar_Code_End - Bar_Code_Start - 16);
-                    right = _content.Substring(Bar_Code_End + 16);
+                    Bar_Code_Content = _content.Substring(Math.Min(Bar_Code_Start + 16, _content.Length), Math.Max(0, Bar_Code_End - Bar_Code_Start - 16));
+                    right = _content.Substring(Math.Min(Bar_Code_End + 16, _content.Length));
                 }
                 else
                 {
