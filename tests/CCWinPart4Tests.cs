@@ -95,7 +95,12 @@ namespace Tests
             FrmCapture capture = new FrmCapture();
             capture.Show();
             bool placed = Pump(() => capture.Visible && capture.PointToScreen(Point.Empty) == Point.Empty);
+            // Mono ignores Close() on a form that is disabled, as the capture is till the first press; its mouse hook
+            // would run on into later tests.
+            Pump(() => !capture.Enabled);
+            capture.Enabled = true;
             capture.Close();
+            Assert.True(capture.IsDisposed);
             Assert.True(placed);
         }
 
