@@ -112,20 +112,23 @@ namespace RenteRa
         /// </summary>
         private void CommandServerOnline()
         {
+            // The thread keeps to the listener it was started for, so one left over from before a Stop
+            // can't close the listener of the next Start.
+            Socket listener = _socketClient;
             try
             {
                 while (true)
                 {
                     LogFileHelper.LoggerManagerHelp.AddWarn("============开始监听命令==============");
 
-                    Socket socketClient = _socketClient.Accept();
+                    Socket socketClient = listener.Accept();
 
                     //处理命令
 
                     if (IsClose)
                     {
                         socketClient.Close();
-                        _socketClient.Close();
+                        listener.Close();
 
                         return;
                     }
