@@ -95,7 +95,12 @@ namespace Tests
             FrmCapture capture = new FrmCapture();
             capture.Show();
             bool placed = Pump(() => capture.Visible && capture.PointToScreen(Point.Empty) == Point.Empty);
+            // Mono ignores Close() on a form that is disabled, as the capture is till the first press; its mouse hook
+            // would run on into later tests.
+            Pump(() => !capture.Enabled);
+            capture.Enabled = true;
             capture.Close();
+            Assert.True(capture.IsDisposed);
             Assert.True(placed);
         }
 
@@ -212,6 +217,13 @@ namespace Tests
             Xdo($"mousemove {p.X} {p.Y} click 4");
             Assert.True(Pump(() => viewer.BackgroundImage.Width == 770));
             Assert.Equal("110%", Field<SkinButton>(viewer, "btnClosePage").Text);
+
+            // A viewer given no list shows the image it is given and closes.
+            FrmPrintscreen single = new FrmPrintscreen(null, 0) { BackgroundImage = blue };
+            single.Show();
+            single.Close();
+            Assert.True(single.IsDisposed);
+            Assert.Empty(uiErrors);
         }
     }
 }

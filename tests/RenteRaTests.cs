@@ -29,6 +29,8 @@ namespace Tests
                 .Concat(Encoding.UTF8.GetBytes("Thanks\n")).ToArray();
             Assert.Equal(expected, PrinterContent.GetByte(Receipt, Encoding.UTF8));
             Assert.Equal(Encoding.UTF8.GetBytes("A\tB"), PrinterContent.GetByte("A\\tB", Encoding.UTF8));
+            // A lone barcode tag holds no code: the text around it still prints.
+            Assert.Equal(Encoding.UTF8.GetBytes("AB"), PrinterContent.GetByte("A[f:!][b:EAN13,h]B", Encoding.UTF8));
         }
 
         [Fact]
@@ -56,6 +58,12 @@ namespace Tests
             var unreachable = new NetPrinterHelper { Model = model };
             Assert.Throws<SocketException>(() => unreachable.Open());
             Assert.False(unreachable.Print(new byte[] { 0x1B, 0x40 }));
+            // Once the printer is back, the next Open connects.
+            listener = new TcpListener(IPAddress.Loopback, model.RemotePort);
+            listener.Start();
+            Assert.True(unreachable.Open());
+            unreachable.Close();
+            listener.Stop();
         }
 
         [Fact]
@@ -165,6 +173,8 @@ namespace Tests
                     lock (seen) seen.Add(Encoding.ASCII.GetString(bs));
                     print = false;
                 };
+                Assert.True(relay.Start());
+                relay.Stop();
                 Assert.True(relay.Start());
                 try
                 {
