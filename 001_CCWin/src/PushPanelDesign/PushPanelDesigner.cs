@@ -14,7 +14,7 @@ namespace PushPanelDesign {
     /// designer raises the owning panel's caption-click, and a fixed list of properties is hidden
     /// from the grid.
     /// </summary>
-    internal class PushPanelDesigner : PNxxyesyn5G88B78Ij.ControlDesignerBase {
+    internal class PushPanelDesigner : ControlDesigner {
         public override SelectionRules SelectionRules {
             get {
                 // Locked means the designer draws no grab handles, so the item can be neither
