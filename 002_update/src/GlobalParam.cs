@@ -112,7 +112,7 @@ namespace update
             _proxyIp = "";
             _proxyPort = 0;
             _version = "";
-            _urlServer = StringResources.StringTable.agqCvL5cLG(874);
+            _urlServer = StringResources.StringTable.GetString(874);
         }
     }
 }

@@ -3,7 +3,7 @@ namespace StringResources
 {
     internal static class StringTable
     {
-        internal static string agqCvL5cLG(int id)
+        internal static string GetString(int id)
         {
             return "s" + id;
         }

@@ -66,7 +66,7 @@ namespace update
         }
         private static string GetResourceString(int index)
         {
-            return StringResources.StringTable.agqCvL5cLG(index);
+            return StringResources.StringTable.GetString(index);
         }
     }
 }

@@ -102,7 +102,7 @@ namespace CommonHelper
             try
             {
                 di.pDocName = "Printer Data Document";
-                di.pDataType = B2hPRXsOJCy338OVMp.QExmq9BL5Hl1jFSp9D.GGaSPjHeTm(2916);
+                di.pDataType = StringResources.GetString(2916);
 
                 bool opened = OpenPrinter(printer.Normalize(), out hPrinter, IntPtr.Zero);
                 if (opened)

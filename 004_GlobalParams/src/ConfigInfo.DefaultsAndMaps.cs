@@ -273,7 +273,7 @@ namespace GlobalParams
 
         internal static string LookupText(int id)
         {
-            return ResourceLoading.StringResources.ISfaqZhwYb(id);
+            return ResourceLoading.StringResources.GetString(id);
         }
 
         internal static object CombinePath(object first, object second)

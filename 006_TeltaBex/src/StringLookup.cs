@@ -3,7 +3,7 @@ namespace ResourceProvider
 {
     internal static class StringLookup
     {
-        internal static string Jiw5sGeJj(int id)
+        internal static string GetString(int id)
         {
             return "s" + id;
         }

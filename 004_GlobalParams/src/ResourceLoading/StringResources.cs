@@ -3,11 +3,6 @@ namespace ResourceLoading
 {
     internal static class StringResources
     {
-        internal static string ISfaqZhwYb(int id)
-        {
-            return "s" + id;
-        }
-
         internal static string GetString(int id)
         {
             return "s" + id;

@@ -3,7 +3,7 @@ namespace OskKeyboard
 {
     internal static class LogPathProvider
     {
-        internal static string z3BDSY8BNO(int id)
+        internal static string GetString(int id)
         {
             return "s" + id;
         }

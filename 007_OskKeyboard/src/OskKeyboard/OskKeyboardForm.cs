@@ -26,7 +26,7 @@ namespace OskKeyboard
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ResolveObject(int e)
         {
-            return LogPathProvider.z3BDSY8BNO(e);
+            return LogPathProvider.GetString(e);
         }
         /// <summary>
         /// These return fixed values. With inlining off, the JIT keeps the call instead of folding

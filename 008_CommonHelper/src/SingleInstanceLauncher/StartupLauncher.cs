@@ -14,7 +14,7 @@ namespace SingleInstanceLauncher
 		private static void Main(string[] args)
 		{
 			bool forceShowUI = false;
-			if (args.Length > 0 && args[0].ToLower().Contains(StringResources.hNVjJpUan(94)))
+			if (args.Length > 0 && args[0].ToLower().Contains(StringResources.GetString(94)))
 			{
 				forceShowUI = true;
 			}
@@ -23,7 +23,7 @@ namespace SingleInstanceLauncher
 				bool createdNew;
 				// The mutex is owned by this process from creation, so a second launcher finds
 				// createdNew false and exits at once.
-				Mutex mutex = new Mutex(true, StringResources.hNVjJpUan(106), out createdNew);
+				Mutex mutex = new Mutex(true, StringResources.GetString(106), out createdNew);
 				if (!createdNew)
 				{
 					return;
@@ -32,7 +32,7 @@ namespace SingleInstanceLauncher
 				// it exits.
 				if (NeedsElevation())
 				{
-					StartProcess(Application.ExecutablePath, forceShowUI, StringResources.hNVjJpUan(168));
+					StartProcess(Application.ExecutablePath, forceShowUI, StringResources.GetString(168));
 					return;
 				}
                 string startExe = string.Empty;
@@ -78,7 +78,7 @@ namespace SingleInstanceLauncher
 				try
 				{
 					// Each failure overwrites the previous log.
-					File.WriteAllText(Path.Combine(Application.StartupPath, StringResources.hNVjJpUan(182)),  ex.Message + "\r\n" + ex.StackTrace);
+					File.WriteAllText(Path.Combine(Application.StartupPath, StringResources.GetString(182)),  ex.Message + "\r\n" + ex.StackTrace);
 				}
 				catch
 				{
@@ -119,7 +119,7 @@ namespace SingleInstanceLauncher
            
 			if (passArguments)
 			{
-				startInfo.Arguments = StringResources.hNVjJpUan(236);
+				startInfo.Arguments = StringResources.GetString(236);
 			}
             
 			startInfo.Verb = verb;

@@ -3,7 +3,7 @@ namespace SingleInstanceLauncher
 {
     internal static class StringResources
     {
-        internal static string hNVjJpUan(int id)
+        internal static string GetString(int id)
         {
             return "s" + id;
         }

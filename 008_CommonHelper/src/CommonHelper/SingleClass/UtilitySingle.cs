@@ -101,7 +101,7 @@ namespace CommonHelper.SingleClass
         public static bool GetStartExe(ref string filePathWelbenoChajian, string str)
         {
             bool flag = false;
-            string[] array = Directory.GetFiles(str, StringResources.hNVjJpUan(54));
+            string[] array = Directory.GetFiles(str, StringResources.GetString(54));
             string[] array2 = array;
             int num = 0;
             while (true)

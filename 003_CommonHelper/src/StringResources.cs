@@ -1,9 +1,9 @@
 // Stands in for the program's hidden string table: returns "s" and the id, and decodes nothing.
-namespace B2hPRXsOJCy338OVMp
+namespace CommonHelper
 {
-    internal static class QExmq9BL5Hl1jFSp9D
+    internal static class StringResources
     {
-        internal static string GGaSPjHeTm(int id)
+        internal static string GetString(int id)
         {
             return "s" + id;
         }
