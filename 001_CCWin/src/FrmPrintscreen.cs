@@ -176,7 +176,7 @@ namespace CCWin
                 CloseBoxSize = new Size(25, 25);
                 ControlBoxOffset = new System.Drawing.Point(4, 4);
                 CloseDownBack = (Image)Properties.Resources.LoadBitmap17886();
-                CloseMouseBack = (Image)Properties.Resources.F07KssuBOU();
+                CloseMouseBack = (Image)Properties.Resources.LoadBitmap17920();
                 CloseNormlBack = (Image)Properties.Resources.LoadBitmap17956();
             }
             base.OnSizeChanged(e);
@@ -779,7 +779,7 @@ namespace CCWin
             this.ClientSize = new System.Drawing.Size(615, 415);
             this.CloseBoxSize = new System.Drawing.Size(25, 25);
             this.CloseDownBack = ((System.Drawing.Image)(global::CCWin.Properties.Resources.LoadBitmap17886()));
-            this.CloseMouseBack = ((System.Drawing.Image)(global::CCWin.Properties.Resources.F07KssuBOU()));
+            this.CloseMouseBack = ((System.Drawing.Image)(global::CCWin.Properties.Resources.LoadBitmap17920()));
             this.CloseNormlBack = ((System.Drawing.Image)(global::CCWin.Properties.Resources.LoadBitmap17956()));
             this.ContextMenuStrip = this.btnImg;
             this.ControlBoxOffset = new System.Drawing.Point(4, 4);

@@ -59,7 +59,7 @@ namespace CCWin
             this.Radius = 1;
             this.RestoreDownBack = global::CCWin.Properties.Resources.LoadBitmap19684();
             this.RestoreMouseBack = global::CCWin.Properties.Resources.LoadBitmap19718();
-            this.RestoreNormlBack = global::CCWin.Properties.Resources.rjhWD0OUMA();
+            this.RestoreNormlBack = global::CCWin.Properties.Resources.LoadRestoreNormalBitmap();
             this.RoundStyle = CCWin.SkinClass.RoundStyle.None;
             this.Shadow = false;
             this.Text = "DevExpress";

@@ -341,7 +341,7 @@ namespace GlobalParams
 
         internal static void RefreshSetUp()
         {
-            rKka1FIXG();
+            ReloadSetUp();
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace GlobalParams
         /// <summary>
         /// 重新从文件装载配置
         /// </summary>
-        private static void rKka1FIXG()
+        private static void ReloadSetUp()
         {
             cachedSetUpDocument = null;
         }

@@ -80,14 +80,14 @@ namespace CCWin.Imaging
 		public HSL()
 		{
 			HSL.Initialize();
-			DSk1JHw8k2h9FpEscol(this);
+			InitializeInstance(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HSL(int hue, double saturation, double luminance)
 		{
 			HSL.Initialize();
-			DSk1JHw8k2h9FpEscol(this);
+			InitializeInstance(this);
 			// Going through the properties applies the same wrapping and clamping as later
 			// assignments, so a saturation of 1.5 is stored as 1.0.
 			this.Hue = hue;
@@ -113,7 +113,7 @@ namespace CCWin.Imaging
 			return Math.Min(a, b);
 		}
 
-		internal static void DSk1JHw8k2h9FpEscol(object a) { }
+		internal static void InitializeInstance(object a) { }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void Initialize()

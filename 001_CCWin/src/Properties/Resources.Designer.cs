@@ -778,12 +778,6 @@ namespace CCWin.Properties {
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap F07KssuBOU() {
-            return LoadBitmap17920();
-        }
-        internal static System.Drawing.Bitmap rjhWD0OUMA() {
-            return LoadBitmap19754();
-        }
         internal static System.Drawing.Bitmap LoadRestoreNormalBitmap() {
             return LoadBitmap19754();
         }

@@ -35,8 +35,8 @@ namespace PushPanelDesign {
                     if (captionRect.Contains(point)) {
                         // An item with no owning panel still gets selected; only the panel event
                         // is skipped.
-                        if (item.HsJpq1jqqj() != null) {
-                            ((SkinPushPanel)item.HsJpq1jqqj()).OnItemCaptionClick(new PushPanelItemCaptionClickEventArgs(item));
+                        if (item.GetOwnerPanel() != null) {
+                            ((SkinPushPanel)item.GetOwnerPanel()).OnItemCaptionClick(new PushPanelItemCaptionClickEventArgs(item));
                         }
                         ISelectionService selectionService = (ISelectionService)GetService(typeof(ISelectionService));
                         ArrayList selection = new ArrayList();

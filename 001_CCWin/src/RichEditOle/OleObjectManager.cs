@@ -47,7 +47,7 @@ namespace RichEditOle
         /// <summary>
         /// 列出所有嵌入对象，各带其 IOleObject 指针
         /// </summary>
-        public List<REOBJECT> Xr3aHJE12C()
+        public List<REOBJECT> GetObjects()
         {
             List<REOBJECT> list = new List<REOBJECT>();
             for (int i = 0, count = richEditOle == null ? 0 : richEditOle.GetObjectCount(); i < count; i++)
@@ -63,15 +63,15 @@ namespace RichEditOle
         /// <summary>
         /// 在光标处嵌入控件
         /// </summary>
-        public void dRBava9Tt8(Control control)
+        public void InsertControl(Control control)
         {
-            BnyaToUSYi(control, REO_CP_SELECTION, 0);
+            InsertControl(control, REO_CP_SELECTION, 0);
         }
 
         /// <summary>
         /// 在指定位置嵌入控件，dwUser 随对象保存（图片 10000，表情为其编号）
         /// </summary>
-        public void BnyaToUSYi(Control control, int position, uint dwUser)
+        public void InsertControl(Control control, int position, uint dwUser)
         {
             IntPtr lockBytes, storage, clientSite, oleObject;
             CreateILockBytesOnHGlobal(IntPtr.Zero, true, out lockBytes);

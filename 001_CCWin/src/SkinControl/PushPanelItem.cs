@@ -21,7 +21,7 @@ namespace CCWin.SkinControl
         /// <summary>
         /// The panel that holds the item, or null while it sits elsewhere.
         /// </summary>
-        internal SkinPushPanel HsJpq1jqqj()
+        internal SkinPushPanel GetOwnerPanel()
         {
             return this.Parent as SkinPushPanel;
         }

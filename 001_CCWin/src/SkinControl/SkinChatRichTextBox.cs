@@ -298,7 +298,7 @@ namespace CCWin.SkinControl
             get
             {
                 controlList.Clear();
-                List<REOBJECT> aaa = this.GetOleManager().Xr3aHJE12C();
+                List<REOBJECT> aaa = this.GetOleManager().GetObjects();
                 for (int i = 0; i < aaa.Count; i++)
                 {
                     // The list is cleared and rebuilt on every read, so the returned list is the
@@ -325,7 +325,7 @@ namespace CCWin.SkinControl
             Point pp = this.GetPositionFromCharIndex(nPos);
             Control control = null;
             Boolean _nPos = false;
-            List<REOBJECT> list = this.GetOleManager().Xr3aHJE12C();
+            List<REOBJECT> list = this.GetOleManager().GetObjects();
 
             for (int i = 0; i < list.Count; i++)
             {
@@ -502,7 +502,7 @@ namespace CCWin.SkinControl
             {
                 return;
             }
-            List<REOBJECT> list = GetOleManager().Xr3aHJE12C();
+            List<REOBJECT> list = GetOleManager().GetObjects();
             for (int i = 0; i < list.Count; i++)
             {
                 Control c = (Control)Marshal.GetObjectForIUnknown(list[i].poleobj);
@@ -662,12 +662,12 @@ namespace CCWin.SkinControl
 
         public void InsertControl(Control _oCtrl)
         {
-            this.GetOleManager().dRBava9Tt8(_oCtrl);
+            this.GetOleManager().InsertControl(_oCtrl);
         }
 
         public void InsertControl(Control _oCtrl, int _nPostion, UInt32 dwUser)
         {
-            this.GetOleManager().BnyaToUSYi(_oCtrl, _nPostion, dwUser);
+            this.GetOleManager().InsertControl(_oCtrl, _nPostion, dwUser);
         }
 
         public void InsertDefaultEmotion(UInt32 emotionID)
@@ -690,7 +690,7 @@ namespace CCWin.SkinControl
                 gifBox.BackColor = this.BackColor;
                 gifBox.Size = this.FitImageSize(img.Size);
                 gifBox.Image = img;
-                this.GetOleManager().BnyaToUSYi(gifBox, position, emotionID);
+                this.GetOleManager().InsertControl(gifBox, position, emotionID);
             }
             catch (Exception ex)
             {
@@ -717,7 +717,7 @@ namespace CCWin.SkinControl
                 gifBox.Tag = position;
                 // The tag 10000 is what GetContent and Clear use to tell pictures apart from
                 // emotions. Emotion IDs must not use this value.
-                this.GetOleManager().BnyaToUSYi(gifBox, position, 10000);
+                this.GetOleManager().InsertControl(gifBox, position, 10000);
             }
             catch (Exception ex)
             {
@@ -771,7 +771,7 @@ namespace CCWin.SkinControl
         public ChatBoxContent GetContent()
         {
             ChatBoxContent content = new ChatBoxContent(this.Text, this.Font, this.ForeColor);
-            List<REOBJECT> list = this.GetOleManager().Xr3aHJE12C();
+            List<REOBJECT> list = this.GetOleManager().GetObjects();
 
             for (int i = 0; i < list.Count; i++)
             {
@@ -897,7 +897,7 @@ namespace CCWin.SkinControl
         {
             try
             {
-                List<REOBJECT> list = this.GetOleManager().Xr3aHJE12C();
+                List<REOBJECT> list = this.GetOleManager().GetObjects();
                 for (int i = 0; i < list.Count; i++)
                 {
                     // Only picture GifBoxes are disposed. Emotion images come from the shared

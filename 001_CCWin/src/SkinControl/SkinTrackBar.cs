@@ -243,7 +243,7 @@ namespace CCWin.SkinControl
                 }
                 else
                 {
-                    this.or3nPl9IdA(graphics, this._scrollRect, color, color2, this.m_baseColor, angle, this.Orientation, GetTickStyle(this));
+                    this.DrawThumb(graphics, this._scrollRect, color, color2, this.m_baseColor, angle, this.Orientation, GetTickStyle(this));
                 }
             }
             finally
@@ -282,7 +282,7 @@ namespace CCWin.SkinControl
         /// 绘制滑块：指向刻度一侧的箭头形，从 color2 渐变到 color，边框为 borderColor
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void or3nPl9IdA(Graphics g, Rectangle rect, Color color, Color color2, Color borderColor, float angle, Orientation orientation, TickStyle tickStyle)
+        private void DrawThumb(Graphics g, Rectangle rect, Color color, Color color2, Color borderColor, float angle, Orientation orientation, TickStyle tickStyle)
         {
             ThumbArrowDirection direction = ThumbArrowDirection.None;
             switch (tickStyle)

@@ -6,7 +6,7 @@ namespace ImageFilters
         /// The default colour matrix: a new ColorMatrix is the identity, so the colours pass unchanged.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.Object YMCx3mAdtU()
+        internal static System.Object CreateDefaultColorMatrix()
         {
             return new System.Drawing.Imaging.ColorMatrix();
         }

@@ -126,7 +126,7 @@ namespace ImageFilters
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Object GetDefaultColorMatrix()
         {
-            return YMCx3mAdtU();
+            return CreateDefaultColorMatrix();
         }
     }
 }

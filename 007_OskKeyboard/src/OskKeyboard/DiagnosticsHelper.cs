@@ -3,7 +3,7 @@ namespace OskKeyboard
 {
     internal static class DiagnosticsHelper
     {
-        internal static void Amnp2hxzYfU6h()
+        internal static void Initialize()
         {
         }
     }

@@ -21,7 +21,7 @@ namespace OskKeyboard
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunStartup()
         {
-            DiagnosticsHelper.Amnp2hxzYfU6h();
+            DiagnosticsHelper.Initialize();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ResolveObject(int e)
