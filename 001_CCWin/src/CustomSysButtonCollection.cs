@@ -43,7 +43,7 @@ namespace CCWin
                 // Growth at least doubles, so repeated Adds copy rarely. For example, count 4 in a
                 // 4-slot array plus 1 extra gives max(5, 8) = 8 slots.
                 CmSysButton[] grown = new CmSysButton[System.Math.Max(this.count + extra, this.buttons.Length * 2)];
-                ((System.Array)this.buttons).CopyTo((System.Array)grown, 0);
+                this.buttons.CopyTo(grown, 0);
                 this.buttons = grown;
             }
         }
@@ -206,7 +206,7 @@ namespace CCWin
 
             if (this.buttons != null)
             {
-                System.Array.Copy((System.Array)this.buttons, 0, array, index, this.count);
+                System.Array.Copy(this.buttons, 0, array, index, this.count);
             }
         }
 

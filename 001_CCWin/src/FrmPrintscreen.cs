@@ -167,17 +167,17 @@ namespace CCWin
                 // the 25 px images set in the designer.
                 CloseBoxSize = new Size(42, 42);
                 ControlBoxOffset = new System.Drawing.Point(2, 2);
-                CloseDownBack = (Image)Properties.Resources.LoadBitmap17642();
-                CloseMouseBack = (Image)Properties.Resources.LoadBitmap17676();
-                CloseNormlBack = (Image)Properties.Resources.LoadBitmap17712();
+                CloseDownBack = Properties.Resources.LoadBitmap17642();
+                CloseMouseBack = Properties.Resources.LoadBitmap17676();
+                CloseNormlBack = Properties.Resources.LoadBitmap17712();
             }
             else
             {
                 CloseBoxSize = new Size(25, 25);
                 ControlBoxOffset = new System.Drawing.Point(4, 4);
-                CloseDownBack = (Image)Properties.Resources.LoadBitmap17886();
-                CloseMouseBack = (Image)Properties.Resources.LoadBitmap17920();
-                CloseNormlBack = (Image)Properties.Resources.LoadBitmap17956();
+                CloseDownBack = Properties.Resources.LoadBitmap17886();
+                CloseMouseBack = Properties.Resources.LoadBitmap17920();
+                CloseNormlBack = Properties.Resources.LoadBitmap17956();
             }
             base.OnSizeChanged(e);
         }

@@ -70,7 +70,7 @@ namespace CCWin
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(139, 143, 194);
-            this.CaptionFont = new System.Drawing.Font((string)Resources2.ResourceLookup.GetString(438), 11.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.CaptionFont = new System.Drawing.Font(Resources2.ResourceLookup.GetString(438), 11.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.CaptionHeight = 26;
             this.ClientSize = new Size(292, 263);
             this.CloseBoxSize = new Size(45, 20);
@@ -89,7 +89,7 @@ namespace CCWin
             this.MiniMouseBack = global::CCWin.Properties.Resources.LoadBitmap19064();
             this.MiniNormlBack = global::CCWin.Properties.Resources.LoadBitmap19094();
             this.MiniSize = new Size(26, 20);
-            this.Name = (string)Resources2.ResourceLookup.GetString(3534);
+            this.Name = Resources2.ResourceLookup.GetString(3534);
             this.Padding = new System.Windows.Forms.Padding(4, 0, 4, 4);
             this.RestoreDownBack = global::CCWin.Properties.Resources.LoadBitmap19684();
             this.RestoreMouseBack = global::CCWin.Properties.Resources.LoadBitmap19718();

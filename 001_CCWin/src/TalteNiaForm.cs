@@ -372,7 +372,7 @@ namespace CCWin
             // UpdateLayeredWindow with per-pixel alpha needs a 32-bit ARGB bitmap, so any other
             // pixel format is rejected here before any GDI handles are acquired.
             if (!Image.IsCanonicalPixelFormat(bitmap.PixelFormat) || !Image.IsAlphaPixelFormat(bitmap.PixelFormat))
-                throw new ApplicationException((string)Resources2.ResourceLookup.GetString(0));
+                throw new ApplicationException(Resources2.ResourceLookup.GetString(0));
 
             IntPtr hObject = IntPtr.Zero;
             IntPtr dc1 = NativeMethods.GetDC(IntPtr.Zero); //屏幕DC
@@ -389,7 +389,7 @@ namespace CCWin
                 hBitmap = CommonHelperJia.GetBitMapInptr(bitmap, Color.FromArgb(0), IntPtrCollection);
                 hObject = NativeMethods.SelectObject(dc2, hBitmap);
                 blend.BlendOp = 0;
-                blend.SourceConstantAlpha = byte.Parse((string)Resources2.ResourceLookup.GetString(504));
+                blend.SourceConstantAlpha = byte.Parse(Resources2.ResourceLookup.GetString(504));
                 // AlphaFormat 1 (AC_SRC_ALPHA) tells Windows to use each pixel's own alpha.
                 // Otherwise only SourceConstantAlpha applies and the gradients would lose their
                 // fade.
@@ -450,8 +450,8 @@ namespace CCWin
             this.BackgroundImageLayout = ImageLayout.None;
             this.ClientSize = new Size(259, 271);
             this.FormBorderStyle = FormBorderStyle.None;
-            this.Name = (string)Resources2.ResourceLookup.GetString(514);
-            this.Text = (string)Resources2.ResourceLookup.GetString(44);
+            this.Name = Resources2.ResourceLookup.GetString(514);
+            this.Text = Resources2.ResourceLookup.GetString(44);
             this.TopMost = true;
             this.ResumeLayout(false);
         }

@@ -85,7 +85,7 @@ namespace GlobalParams
 
         private static string GetResourceText(int id)
         {
-            return (string)ResourceLoading.StringResources.GetString(id);
+            return ResourceLoading.StringResources.GetString(id);
         }
     }
 }

@@ -326,7 +326,7 @@ namespace TeltaBex
         internal static string GetString(int id)
         {
             // All non-literal wording comes from the shared string table by numeric id.
-            return (string)ResourceProvider.StringLookup.GetString(id);
+            return ResourceProvider.StringLookup.GetString(id);
         }
     }
 }

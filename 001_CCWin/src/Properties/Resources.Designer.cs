@@ -782,7 +782,7 @@ namespace CCWin.Properties {
             return LoadBitmap19754();
         }
         internal static string GetResourceByKey(int key) {
-            return (string)Resources2.ResourceLookup.GetString(key);
+            return Resources2.ResourceLookup.GetString(key);
         }
     }
 }

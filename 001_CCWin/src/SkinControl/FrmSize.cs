@@ -125,7 +125,7 @@ namespace CCWin.SkinControl
 
         private static string GetResourceText(int id)
         {
-            return (string)Resources2.ResourceLookup.GetString(id);
+            return Resources2.ResourceLookup.GetString(id);
         }
 
         protected override void Dispose(bool disposing)

@@ -1184,7 +1184,7 @@ namespace CCWin.SkinControl
 
         private static string LookupString(int id)
         {
-            return (string)Resources2.ResourceLookup.GetString(id);
+            return Resources2.ResourceLookup.GetString(id);
         }
 
         /// <summary>
