@@ -309,8 +309,8 @@ namespace RenteRa
                             isSucess = true;
                             break;
                         }
-                        // Only the Canceled, Faulted and RanToCompletion states count as a successful stop here.
-                        if (serialPort_task.Status == TaskStatus.Canceled || serialPort_task.Status == TaskStatus.Faulted || serialPort_task.Status == TaskStatus.RanToCompletion)
+                        // A task that has ended, whichever way, counts as a successful stop here.
+                        if (serialPort_task.IsCompleted)
                         {
                             isSucess = true;
                             break;

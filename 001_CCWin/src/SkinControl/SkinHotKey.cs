@@ -143,20 +143,9 @@ namespace CCWin.SkinControl
         {
             // With no key set there is nothing to register, so changing KeyModifier first and Key
             // afterwards only registers on the Key assignment.
-            if (_key ==0)
+            // A key cleared while its window exists is torn down like a disable.
+            if (_key ==0 && !gCHandle.IsAllocated)
             {
-                if (_Registered)
-                {
-                    unRegKey();
-                }
-                if (gCHandle.IsAllocated)
-                {
-                    if (hkWindow != null)
-                    {
-                        hkWindow.DestroyHandle();
-                    }
-                    gCHandle.Free();
-                }
                 return;
             }
             // In the designer no hot key or window is created, so design-time edits never grab
@@ -165,7 +154,7 @@ namespace CCWin.SkinControl
             {
                 return;
             }
-            if (_Enabled)
+            if (_Enabled && _key != 0)
             {
                 if (hkWindow == null)
                 {
