@@ -28,7 +28,7 @@ namespace Tests
 
         static TeltaBexTests()
         {
-            // Clips and speech go to ALSA's file device (006_TeltaBex/asound.conf): each opening of it is a new file.
+            // Clips and speech go to ALSA's file device (TeltaBex/asound.conf): each opening of it is a new file.
             Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(TestDirs.Out, "asound.conf"));
         }
 
