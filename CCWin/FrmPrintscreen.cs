@@ -104,8 +104,8 @@ namespace CCWin
             this.myImg = (Image)this.BackgroundImage;
             //允许后台线程访问控件
             Control.CheckForIllegalCrossThreadCalls = false;
-            // Hides the zoom readout every 500 ms whether or not the wheel moved. IsBackground
-            // keeps this endless loop from holding the process open.
+            // Hides the zoom readout every 500 ms whether or not the wheel moved, until the form is
+            // disposed. IsBackground keeps this loop from holding the process open.
             Thread a = new Thread(HideScaleText);
             a.IsBackground = true;
             a.Start();
@@ -414,7 +414,7 @@ namespace CCWin
         /// </summary>
         private void HideScaleText()
         {
-            while (true)
+            while (!this.IsDisposed)
             {
                 Thread.Sleep(500);
                 this.btnClosePage.Visible = false;

@@ -910,18 +910,26 @@ namespace CommonHelper
         /// <returns></returns>
         public static void TryDequeueNew<T>(this ConcurrentQueue<T> list, T _item)
         {
-            while (true)
+            // Each item is taken off the head once and all but the first one equal to _item are
+            // put back, so the others keep their order.
+            bool removed = false;
+            for (int count = list.Count; count > 0; count--)
             {
-                // Always removes the head of the queue, not _item; the argument is overwritten by
-                // the out parameter and the dequeued value is not returned. Spins with 1 ms sleeps
-                // until something can be dequeued.
-                bool result = list.TryDequeue(out _item);
-                if (result)
+                T head;
+                bool result = list.TryDequeue(out head);
+                if (!result)
                 {
                     break;
                 }
 
-                Thread.Sleep(1);
+                if (removed || !EqualityComparer<T>.Default.Equals(head, _item))
+                {
+                    list.Enqueue(head);
+                }
+                else
+                {
+                    removed = true;
+                }
             }
         }
 
@@ -933,8 +941,7 @@ namespace CommonHelper
         /// <returns></returns>
         public static void TryDequeueNew<T>(this ConcurrentQueue<T> list, int _index)
         {
-            // Only the item at _index is looked up; the following call still removes whatever is
-            // at the head.
+            // The item at _index is looked up, and the first item equal to it is taken out.
             T item = list.GetConcurrentIndex<T>(_index);
             list.TryDequeueNew(item);
         }

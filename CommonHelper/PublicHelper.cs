@@ -362,9 +362,12 @@ namespace CommonHelper
                     }
                     else
                     {
-                        // Clears the existing text before matching child elements by name; setting
-                        // InnerText also removes child nodes that are not re-added below.
-                        destElem.InnerText = "";
+                        // Clears the existing text before matching child elements by name; an
+                        // element that already holds child elements keeps them.
+                        if (!(destElem.FirstChild is XmlElement))
+                        {
+                            destElem.InnerText = "";
+                        }
                         foreach (XmlNode element3 in element.ChildNodes)
                         {
                             attr = element3.Name;
@@ -386,7 +389,10 @@ namespace CommonHelper
                             }
                             else
                             {
-                                attrElem.InnerText = "";
+                                if (!(attrElem.FirstChild is XmlElement))
+                                {
+                                    attrElem.InnerText = "";
+                                }
                                 foreach (XmlNode element5 in element3.ChildNodes)
                                 {
                                     fileFormat = element5.Name;

@@ -126,7 +126,7 @@ namespace GlobalParams
             {
                 // Double-checked lock: the unlocked read lets later calls skip the lock once the
                 // document is cached; the second check under the lock keeps two threads from both
-                // loading or rebuilding it.
+                // loading or rebuilding it. The document is cached only once it is loaded.
                 if (cachedSetUpDocument != null)
                 {
                     return cachedSetUpDocument;
@@ -141,8 +141,9 @@ namespace GlobalParams
                         {
                             try
                             {
-                                cachedSetUpDocument = new XmlDocument();
-                                cachedSetUpDocument.Load(iniFilePath);
+                                XmlDocument loaded = new XmlDocument();
+                                loaded.Load(iniFilePath);
+                                cachedSetUpDocument = loaded;
                             }
                             catch (Exception ex)
                             {
@@ -155,8 +156,9 @@ namespace GlobalParams
                                     try
                                     {
                                         File.Copy(backupIniPath, iniFilePath, true);
-                                        cachedSetUpDocument = new XmlDocument();
-                                        cachedSetUpDocument.Load(iniFilePath);
+                                        XmlDocument loaded = new XmlDocument();
+                                        loaded.Load(iniFilePath);
+                                        cachedSetUpDocument = loaded;
                                     }
                                     catch
                                     {
@@ -197,9 +199,10 @@ namespace GlobalParams
             // is lost; callers then see empty strings or nulls until values are written again.
             XmlElement myRoot;
             // 当没有有效配置文件的时候动态创建
-            cachedSetUpDocument = new XmlDocument();
-            myRoot = cachedSetUpDocument.CreateElement("SetLog");
-            cachedSetUpDocument.AppendChild(myRoot);
+            XmlDocument created = new XmlDocument();
+            myRoot = created.CreateElement("SetLog");
+            created.AppendChild(myRoot);
+            cachedSetUpDocument = created;
             Save(cachedSetUpDocument);
             LogInfo("PID:" + Process.GetCurrentProcess().Id + " 缺少配置文件，请退出系统重新登陆！");
         }

@@ -71,6 +71,7 @@ namespace Tests
             // The track runs from grey to the default base colour, red.
             Color start = drawn.GetPixel(12, 15), end = drawn.GetPixel(200, 15);
             Assert.True(Math.Abs(start.R - start.B) < 30 && end.R > 200 && end.B < 60, start + " " + end);
+            Assert.Equal(1.0, bar.HSL.Saturation, 2);
             Assert.Empty(uiErrors);
         }
 

@@ -213,6 +213,9 @@ namespace Tests
             Assert.True(Reddish(Draw(animator).GetPixel(5, 5)));
             Pump(() => Draw(animator).GetPixel(5, 5).B > 150);
             Assert.True(Draw(animator).GetPixel(5, 5).B > 150);
+            // Stopped, it shows the frame that is set.
+            SkinAnimatorImg still = Show(new SkinAnimatorImg { Size = new Size(10, 10), Image = strip, AnimatorStart = false, OneFrame = 3 });
+            Assert.True(Draw(still).GetPixel(5, 5).B > 150);
         }
 
         [Fact]

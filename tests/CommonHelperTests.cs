@@ -208,10 +208,19 @@ namespace Tests
             Assert.Equal("9200", doc.SelectSingleNode("ConfigXml/Port").InnerText);
             Assert.Equal("1", doc.SelectSingleNode("ConfigXml/Port/@on").Value);
             Assert.Equal("B", doc.SelectSingleNode("ConfigXml/Printer/Name").InnerText);
+            Assert.Equal("58", doc.SelectSingleNode("ConfigXml/Printer/Width").InnerText);
             Assert.Equal("x", doc.SelectSingleNode("ConfigXml/New").InnerText);
             Assert.Equal("1", doc.SelectSingleNode("ConfigXml/Keep").InnerText);
 
             Assert.Matches("^[a-zA-Z0-9]{16}$", PublicHelper.GetRandomChar(16));
+        }
+
+        [Fact]
+        public void QueueDropsTheItemAtTheGivenIndex()
+        {
+            var queue = new System.Collections.Concurrent.ConcurrentQueue<string>(new[] { "a", "b", "c" });
+            queue.TryDequeueNew(1);
+            Assert.Equal(new[] { "a", "c" }, queue.ToArray());
         }
 
         [Fact]

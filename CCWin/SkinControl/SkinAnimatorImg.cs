@@ -63,6 +63,7 @@ namespace CCWin.SkinControl
                 // 0..FrameNumber-1. Setting 0 or a negative gives 0; a value above FrameNumber
                 // gives FrameNumber-1.
                 numTI = value > FrameNumber ? FrameNumber - 1 : value < 1 ? 0 : value-1;
+                m_endAnimator = true;
                 Invalidate();
             }
         }
@@ -170,8 +171,8 @@ namespace CCWin.SkinControl
             using (Bitmap oneFBitmap = new Bitmap(Stretch ? Math.Max(1, Width) : width, Stretch ? Math.Max(1, Height) : height))
             {
 
-            // Until the first frame timer tick sets m_endAnimator, the first frame is drawn no
-            // matter what OneFrame holds, and it is never cleared afterwards.
+            // Until the first frame timer tick or a set OneFrame sets m_endAnimator, the first frame
+            // is drawn, and it is never cleared afterwards.
             int frameIndex = m_endAnimator ? numTI : 0;
             int X, Y;
             if (YAxis)

@@ -321,6 +321,7 @@ namespace CCWin.SkinControl
         {
             // Returns null when no embedded control's rectangle contains p. When select is true,
             // the one-character object is selected.
+            SelectControl = null;
             int nPos = this.GetCharIndexFromPosition(p);
             Point pp = this.GetPositionFromCharIndex(nPos);
             Control control = null;
@@ -411,9 +412,9 @@ namespace CCWin.SkinControl
                     this.ContextMenuStrip = null;
                     return;
                 }
-                // Only a GifBox under the last hit test lets the menus be assigned. Any other
-                // right-click returns early and leaves whatever ContextMenuStrip was set before.
-                if (!(SelectControl is GifBox))
+                // Another kind of embedded control under the hit test keeps whatever ContextMenuStrip
+                // was set before; a picture or plain text gets the menus below.
+                if (SelectControl != null && !(SelectControl is GifBox))
                 {
                     return;
                 }
@@ -476,14 +477,14 @@ namespace CCWin.SkinControl
 
         private void ChatBox_KeyDown(object sender, KeyEventArgs e)
         {
-            // Ctrl+V with an image on the clipboard inserts it as a picture and suppresses the
-            // default paste. Without an image, the normal paste runs.
+            // Ctrl+V with an image on the clipboard inserts it as a picture, unless the box is
+            // read-only, and suppresses the default paste. Without an image, the normal paste runs.
             if (e.Control && e.KeyCode == Keys.V)
             {
                 if (Clipboard.ContainsImage())
                 {
                     Image tempImg = Clipboard.GetImage();
-                    if (tempImg != null)
+                    if (tempImg != null && !this.ReadOnly)
                     {
                         this.InsertImage(tempImg);
                     }
@@ -587,8 +588,8 @@ namespace CCWin.SkinControl
             saveFileDialog.Filter = string.Format(LookupString(4124), extension);
             saveFileDialog.FileName = fileName;
             saveFileDialog.InitialDirectory = initialDirectory;
-            // The overwrite prompt is off, so an existing file is replaced without asking.
-            saveFileDialog.OverwritePrompt = false;
+            // An existing file is replaced only after the user confirms it.
+            saveFileDialog.OverwritePrompt = true;
             if (title != null)
             {
                 saveFileDialog.Title = title;

@@ -275,6 +275,7 @@ namespace CCWin.SkinControl
                     RotateFlipImage(clone, (tickStyle == TickStyle.TopLeft) ? RotateFlipType.Rotate180FlipNone : RotateFlipType.RotateNoneFlipNone);
                 }
                 DrawImageOnGraphics(g, clone, rect);
+                DisposeObject(clone);
             }
         }
 
@@ -347,6 +348,7 @@ namespace CCWin.SkinControl
                 // the middle stretches. Index 1 of 1 uses the whole image as a single frame. The
                 // cast requires Track to be a Bitmap.
                 DrawNineSlice(g, (Bitmap) image, rect, this.BackRectangle, 1, 1);
+                DisposeObject(image);
             }
         }
 
@@ -553,10 +555,10 @@ namespace CCWin.SkinControl
             {
                 this.m_start = new ColorBlend();
             }
-            // hsl refers to the same object as m_hsl, so each SetSaturation call changes m_hsl
-            // too. The three colors are read one after another: full saturation at index 2, half
+            // hsl is a copy built from the base colour, so the SetSaturation calls leave m_hsl as it
+            // is. The three colors are read one after another: full saturation at index 2, half
             // at index 1, none at index 0.
-            HSL hsl = this.m_hsl;
+            HSL hsl = (HSL) ConvertToHsl(this.m_baseColor);
             Color[] colorArray = new Color[3];
             SetSaturation(hsl, 1.0);
             colorArray[2] = ConvertHslToColor(hsl);
